@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Enemy1Proj : Projectile {
+
+	
+}
