@@ -128,6 +128,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf_ = true, asset, dontDestroy, pendingDestroy;
         public string tag = "Untagged";
+        public int layer;
 
         public Transform transform { get; private set; }
 
@@ -307,6 +308,7 @@ namespace UnityEngine
             GameObject go = new GameObject(src.name);
             map[src] = go;
             go.tag = src.tag;
+            go.layer = src.layer;
             go.activeSelf_ = src.activeSelf_;
             Transform st = src.transform, t = go.transform;
             map[st] = t;

@@ -40,6 +40,18 @@ namespace UnityEngine
     }
 
     /// <summary>Steps once per frame while timeScale &gt; 0: moves bodies, then sends Enter/Stay/Exit for overlapping pairs.</summary>
+    /// <summary>The layer collision matrix of the project's physics settings.</summary>
+    public static class Physics
+    {
+        internal static readonly bool[,] ignored = new bool[32, 32];
+
+        public static void IgnoreLayerCollision (int layer1, int layer2, bool ignore = true)
+        {
+            ignored[layer1, layer2] = ignore;
+            ignored[layer2, layer1] = ignore;
+        }
+    }
+
     static class PhysicsWorld
     {
         struct Shape
@@ -94,6 +106,7 @@ namespace UnityEngine
                     bool trigger = a.c.isTrigger || b.c.isTrigger;
                     if (!trigger && a.rb == null && b.rb == null) continue;
                     if (a.c.go == b.c.go || a.rb != null && a.rb == (object)b.rb) continue;
+                    if (Physics.ignored[a.c.go.layer, b.c.go.layer]) continue;
                     if (!Overlap(a, b)) continue;
                     int ia = a.c.id, ib = b.c.id;
                     long key = ia < ib ? ((long)ia << 32) | (uint)ib : ((long)ib << 32) | (uint)ia;

@@ -148,6 +148,21 @@ namespace UnityEngine
             time += Time.deltaTime;
             Input.NextFrame();
             if (Input.GetButtonDown("Submit")) Selectable.Submit();
+            // As in Unity: Start, then the physics step with its trigger messages, then Update.
+            StartPending();
+            if (Time.timeScale > 0f) PhysicsWorld.Step(Time.deltaTime);
+            StartPending();
+            SendAll("Update");
+            ResumeCoroutines(false);
+            SendAll("LateUpdate");
+            ResumeCoroutines(true);
+            Animator.FireEvents();
+            ProcessDestroys();
+            SceneManager.Perform();
+        }
+
+        static void StartPending ()
+        {
             int n = behaviours.Count;
             for (int i = 0; i < n; i++)
             {
@@ -158,14 +173,6 @@ namespace UnityEngine
                     Messages.Send(mb, "Start");
                 }
             }
-            SendAll("Update");
-            ResumeCoroutines(false);
-            if (Time.timeScale > 0f) PhysicsWorld.Step(Time.deltaTime);
-            SendAll("LateUpdate");
-            ResumeCoroutines(true);
-            Animator.FireEvents();
-            ProcessDestroys();
-            SceneManager.Perform();
         }
 
         static bool Live (MonoBehaviour mb) { return !mb.destroyed && !mb.go.asset && mb.enabled && mb.go.activeInHierarchy; }
