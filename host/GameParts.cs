@@ -17,11 +17,24 @@ public static class GameParts
     static readonly Vector3 spawnPosition = new Vector3(0, 6.5f, 0);
     static readonly Vector3 shipStart = new Vector3(0, -3, 0);
 
-    // Scenery, spent effects and wave holders collide only at this depth, where the Shredders
-    // (deep boxes) reach them and no ship, enemy or shot does.
-    const float sceneryDepth = 30;
-    // Depth of the parallax strips and of the ParallaxSpawner that only they reach.
-    const float parallaxDepth = 20;
+    // The project's physics layers. Layers that do not meet (LayerMatrix) keep shots fired
+    // together, and shots and the body that fires them, from hitting one another.
+    const int shipLayer = 8, shotLayer = 9, enemyLayer = 10, enemyShotLayer = 11, sceneryLayer = 13,
+        spawnerLayer = 14, parallaxLayer = 15, blastLayer = 16, enemyBlastLayer = 17, shredderLayer = 18;
+
+    // The pairs of layers that meet. Pickups (Items, Bonus, MissingPart) keep the default layer 0.
+    static readonly int[,] meetings = {
+        { 0, shipLayer }, { 0, shredderLayer },
+        { shipLayer, enemyLayer }, { shipLayer, enemyShotLayer }, { shipLayer, enemyBlastLayer },
+        { shotLayer, enemyLayer }, { shotLayer, enemyBlastLayer }, { shotLayer, shredderLayer },
+        { enemyLayer, blastLayer }, { enemyLayer, shredderLayer },
+        { enemyShotLayer, blastLayer }, { enemyShotLayer, shredderLayer },
+        { sceneryLayer, shredderLayer }, { spawnerLayer, parallaxLayer }, { parallaxLayer, shredderLayer }
+    };
+
+    // The rocket's blast stops hitting after a moment; its drifting box sits at this depth, where
+    // only the Shredders (deep boxes) reach it.
+    const float debrisDepth = 30;
 
     // Enemy difficulty: DDA and Enemy.Start compare 100 + challenge % with these.
     const int level1Score = 120, level2Score = 150, level3Score = 200;
@@ -66,7 +79,7 @@ public static class GameParts
         GameObject go = GameObject.CreatePrefab(name);
         // The spent holder drifts off with the scenery and is shredded.
         go.AddComponent<ParallaxMover>().speed = 3;
-        Hitbox(go, new Vector3(0, 0, sceneryDepth), new Vector3(0.1f, 0.1f, 0.1f), true);
+        Hitbox(go, sceneryLayer, Vector3.zero, new Vector3(0.1f, 0.1f, 0.1f), true);
         EnemyWave wave = go.AddComponent<EnemyWave>();
         wave.baseTimeBeforeNextWave = time;
         wave.enemies = new List<GameObject>();
@@ -97,67 +110,35 @@ public static class GameParts
         GameObject camera = new GameObject("Main Camera");
         camera.transform.position = new Vector3(0, 0, -10);
         camera.AddComponent<CameraShaker>();
-        // Shredders shred one another: the sides only touch the top and bottom, which reach past
-        // them so that nothing leaves by a corner.
-        Shredder("ShredderTop", new Vector3(0, 40, 0), new Vector3(24, 2, 100));
-        Shredder("ShredderBottom", new Vector3(0, -8, 0), new Vector3(24, 2, 100));
-        Shredder("ShredderLeft", new Vector3(-8, 16, 0), new Vector3(2, 46, 100));
-        Shredder("ShredderRight", new Vector3(8, 16, 0), new Vector3(2, 46, 100));
+        Shredder("ShredderTop", new Vector3(0, 40, 0), new Vector3(18, 2, 100));
+        Shredder("ShredderBottom", new Vector3(0, -8, 0), new Vector3(18, 2, 100));
+        Shredder("ShredderLeft", new Vector3(-8, 16, 0), new Vector3(2, 50, 100));
+        Shredder("ShredderRight", new Vector3(8, 16, 0), new Vector3(2, 50, 100));
         // The star field scrolls its texture; parallax strips follow one another down the screen.
         GameObject stars = new GameObject("Stars");
         stars.transform.position = new Vector3(0, 0, 50);
         stars.AddComponent<SpriteRenderer>().materials = new[] { new Material() };
         stars.AddComponent<ScrollingUVs>().uvAnimationRate = new Vector2(0, 0.1f);
         GameObject spawner = new GameObject("ParallaxSpawner");
-        spawner.transform.position = new Vector3(0.5f, 0, parallaxDepth);
+        spawner.transform.position = new Vector3(0.5f, 0, 0);
         spawner.AddComponent<ParallaxSpawner>().parallax = parallax;
-        Hitbox(spawner, Vector3.zero, new Vector3(1, 0.2f, 1), true);
+        Hitbox(spawner, spawnerLayer, Vector3.zero, new Vector3(1, 0.2f, 1), true);
         Object.Instantiate(parallax, new Vector3(0.5f, 0, 0), Quaternion.identity);
     }
 
     /// <summary>
     /// The player's ship at its start, with its shots, pickups and children, and the ScoreKeeper
-    /// that carries the score into GameOver (the one a former run left is kept).
+    /// that the ship keeps into GameOver (the one a former run left is used again).
     /// </summary>
     public static PlayerController Ship()
     {
         Build();
         if (Object.FindObjectOfType<ScoreKeeper>() == null)
         {
-            GameObject keeper = new GameObject("ScoreKeeper");
-            keeper.AddComponent<ScoreKeeper>();
-            Object.DontDestroyOnLoad(keeper);
+            new GameObject("ScoreKeeper").AddComponent<ScoreKeeper>();
         }
-        GameObject go = new GameObject("Player");
-        go.tag = "Player";
-        go.transform.position = shipStart;
-        go.AddComponent<SpriteRenderer>();
-        go.AddComponent<Rigidbody>().isKinematic = true;
-        // The hitbox sits just behind the nose, where the ship's shots start: without the game's
-        // layer matrix a shot born inside the ship would hit it.
-        Hitbox(go, new Vector3(0, -0.25f, 0), new Vector3(0.5f, 0.3f, 1), false);
-        PlayerController p = go.AddComponent<PlayerController>();
-        p.shot = ship.shot;
-        p.rocket = ship.rocket;
-        p.multiShot = ship.multiShot;
-        p.lateralShot = ship.lateralShot;
-        p.wingsPart = ship.wingsPart;
-        p.reactorPart = ship.reactorPart;
-        p.shieldPart = ship.shieldPart;
-        p.itemPart = ship.itemPart;
-        p.scorePopup = ship.scorePopup;
-        p.skins = ship.skins;
-        p.overchargeZone = Child(go, "OverchargeZone", Vector3.zero, 0);
-        p.overchargeZone.SetActive(false);
-        p.overchargeZone.AddComponent<SphereCollider>().isTrigger = true;
-        p.overchargeZone.GetComponent<SphereCollider>().radius = 2.5f;
-        Explosion blast = p.overchargeZone.AddComponent<Explosion>();
-        blast.bossDamage = 50;
-        blast.explosionTime = 0.5f;
-        p.shockwave = Child(p.overchargeZone, "Shockwave", Vector3.zero, 0);
-        p.shockwave.transform.localScale = Vector3.one * 25;
-        p.laser = Child(go, "Laser", new Vector3(0, 4.5f, 0), 0);
-        p.shieldEffect = Child(go, "Shield", Vector3.zero, 0);
+        PlayerController p = Object.Instantiate(ship, shipStart, Quaternion.identity);
+        p.gameObject.name = "Player";
         return p;
     }
 
@@ -267,11 +248,12 @@ public static class GameParts
         {
             return;
         }
+        LayerMatrix();
         hit = Effect("Hit");
         explosion = Effect("Explosion");
         enemyExplosion = GameObject.CreatePrefab("EnemyExplosion");
         enemyExplosion.AddComponent<EnemyExplosion>().explosionTime = 0.5f;
-        Sphere(enemyExplosion, 1, true);
+        Sphere(enemyExplosion, enemyBlastLayer, 1, true);
 
         asteroids = new[] { Rock("Asteroid", 0.4f, 1.5f), Rock("BigAsteroid", 0.7f, 1) };
 
@@ -281,11 +263,11 @@ public static class GameParts
         {
             scenery[i] = GameObject.CreatePrefab(props[i]);
             scenery[i].AddComponent<ParallaxMover>().speed = 1 + i;
-            Hitbox(scenery[i], new Vector3(0, 0, sceneryDepth), Vector3.one, true);
+            Hitbox(scenery[i], sceneryLayer, Vector3.zero, Vector3.one, true);
         }
         parallax = GameObject.CreatePrefab("Parallax");
         parallax.AddComponent<ParallaxMover>().speed = 4;
-        Hitbox(parallax, new Vector3(0, 0, parallaxDepth), new Vector3(1, 0.2f, 1), true);
+        Hitbox(parallax, parallaxLayer, Vector3.zero, new Vector3(1, 0.2f, 1), true);
 
         bonuses = new GameObject[7];
         for (int i = 0; i < 7; i++)
@@ -294,7 +276,7 @@ public static class GameParts
             b.bonusType = (Bonus.BonusType)i;
             b.gameObject.name = "Bonus_" + b.bonusType;
             b.speed = 1.5f;
-            Sphere(b.gameObject, 0.35f, true);
+            Sphere(b.gameObject, 0, 0.35f, true);
             bonuses[i] = b.gameObject;
         }
 
@@ -307,16 +289,58 @@ public static class GameParts
         BuildBosses();
     }
 
+    /// <summary>
+    /// The layer collision matrix: every pair of layers where one is the game's is ignored, but
+    /// the meetings.
+    /// </summary>
+    static void LayerMatrix()
+    {
+        for (int a = 0; a < 32; a++)
+        {
+            for (int b = shipLayer; b < 32; b++)
+            {
+                Physics.IgnoreLayerCollision(a, b);
+            }
+        }
+        for (int i = 0; i < meetings.GetLength(0); i++)
+        {
+            Physics.IgnoreLayerCollision(meetings[i, 0], meetings[i, 1], false);
+        }
+    }
+
+    /// <summary>
+    /// The ship prefab: tag Player, a solid box and a body for the enemies to hit, its shots and
+    /// the pickups it breaks into, the inactive overcharge blast with its shockwave, the laser
+    /// beam and shield looks, and a sprite per skin.
+    /// </summary>
     static void BuildShip()
     {
-        ship = GameObject.CreatePrefab("ShipParts").AddComponent<PlayerController>();
+        GameObject go = GameObject.CreatePrefab("Player");
+        go.tag = "Player";
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<Rigidbody>().isKinematic = true;
+        Hitbox(go, shipLayer, Vector3.zero, new Vector3(0.5f, 0.5f, 1), false);
+        ship = go.AddComponent<PlayerController>();
+        ship.overchargeZone = Child(go, "OverchargeZone", Vector3.zero, 0);
+        ship.overchargeZone.SetActive(false);
+        Sphere(ship.overchargeZone, blastLayer, 2.5f, true);
+        Explosion zone = ship.overchargeZone.AddComponent<Explosion>();
+        zone.bossDamage = 50;
+        zone.explosionTime = 0.5f;
+        ship.shockwave = Child(ship.overchargeZone, "Shockwave", Vector3.zero, 0);
+        ship.shockwave.transform.localScale = Vector3.one * 25;
+        ship.laser = Child(go, "Laser", new Vector3(0, 4.5f, 0), 0);
+        ship.shieldEffect = Child(go, "Shield", Vector3.zero, 0);
         ship.shot = Shot<Proj1Move>("Shot", "PlayerProj", 12);
         ship.rocket = Shot<Proj1Move>("Rocket", "PlayerProj", 8);
         ship.rocket.rocket = true;
         ship.rocket.explosionRange = 2;
-        GameObject blast = Effect("RocketExplosion");
+        GameObject blast = GameObject.CreatePrefab("RocketExplosion");
         blast.AddComponent<RocketExplosion>();
-        Sphere(blast, 0.5f, true);
+        Sphere(blast, shotLayer, 0.5f, true);
+        // When its blast is over it drifts off like debris, with a box only the Shredders reach.
+        blast.AddComponent<ParallaxMover>().speed = 3;
+        Hitbox(blast, shotLayer, new Vector3(0, 0, debrisDepth), new Vector3(0.1f, 0.1f, 0.1f), true);
         ship.rocket.explosion = blast;
         ship.multiShot = Shot<MultiShotMover>("MultiShot", "PlayerProj", 3);
         ship.lateralShot = Shot<LateralBullets>("LateralShot", "PlayerProj", 1);
@@ -343,7 +367,7 @@ public static class GameParts
         part.partType = type;
         part.usableTimer = 1;
         part.gameObject.AddComponent<Rigidbody>();
-        Sphere(part.gameObject, 0.4f, true);
+        Sphere(part.gameObject, 0, 0.4f, true);
         return part;
     }
 
@@ -491,12 +515,12 @@ public static class GameParts
         GameObject go = GameObject.CreatePrefab(family);
         go.tag = "Enemy";
         go.AddComponent<SpriteRenderer>().color = Color.black;
-        Hitbox(go, Vector3.zero, new Vector3(0.8f, 0.8f, 1), false);
+        Hitbox(go, enemyLayer, Vector3.zero, new Vector3(0.8f, 0.8f, 1), false);
         T e = go.AddComponent<T>();
         e.baseLife = life;
         e.level1Life = (int)life;
         e.level2Life = (int)(life * 1.5f);
-        e.level3Life = life * 2 > 1 ? (int)(life * 2) : 1;
+        e.level3Life = (int)(life * 2);
         e.SetLife(life);
         e.baseScore = 100;
         e.SetScore(100);
@@ -562,8 +586,7 @@ public static class GameParts
     }
 
     /// <summary>
-    /// A shot: its tag, a point hitbox (the game kept shots fired together from hitting one another
-    /// with its layer matrix; points never overlap each other) and the hit effect.
+    /// A shot: its tag, its layer (the player's or the enemies'), a small trigger and the hit effect.
     /// </summary>
     static T Shot<T>(string name, string tag, float speed) where T : Projectile
     {
@@ -572,7 +595,7 @@ public static class GameParts
         T p = go.AddComponent<T>();
         p.speed = speed;
         p.hit = hit;
-        Hitbox(go, Vector3.zero, Vector3.zero, true);
+        Sphere(go, tag == "PlayerProj" ? shotLayer : enemyShotLayer, 0.12f, true);
         return p;
     }
 
@@ -598,7 +621,7 @@ public static class GameParts
     {
         GameObject go = GameObject.CreatePrefab(typeof(T).Name);
         go.AddComponent<T>();
-        Sphere(go, 0.2f, false);
+        Sphere(go, enemyLayer, 0.2f, false);
         return go;
     }
 
@@ -706,6 +729,7 @@ public static class GameParts
         bool old = typeof(S) == typeof(Boss1) || typeof(S) == typeof(Boss3) || typeof(S) == typeof(Boss4);
         Vector3 body = old ? new Vector3(0, -5.5f, 0) : Vector3.zero;
         go.AddComponent<SpriteRenderer>().color = Color.black;
+        go.layer = enemyLayer;
         SphereCollider hull = go.AddComponent<SphereCollider>();
         hull.center = body;
         hull.radius = 0.6f;
@@ -742,7 +766,9 @@ public static class GameParts
         Field(script, "shots", shots);
         Field(script, "summons", foes);
         Field(script, "canons", cannons);
-        Field(script, "preparingTime", 1f);
+        // Boss4 starts a new opening barrage on every frame between preparingTime and 2 s: close
+        // to 2 s, it starts one.
+        Field(script, "preparingTime", typeof(S) == typeof(Boss4) ? 1.99f : 1f);
         Field(script, "preparingMoveTime", 1f);
         Field(script, "shotsByBurst", new[] { 5, 4, 3, 3, 3, 3, 3 });
         Field(script, "timeBetweenShots", new[] { 0.2f, 0.3f, 0.3f, 0.3f, 0.3f, 0.3f, 0.3f });
@@ -772,16 +798,18 @@ public static class GameParts
         return Child(parent, name, new Vector3(x, y, 0), 0).transform;
     }
 
-    static void Hitbox(GameObject go, Vector3 center, Vector3 size, bool trigger)
+    static void Hitbox(GameObject go, int layer, Vector3 center, Vector3 size, bool trigger)
     {
+        go.layer = layer;
         BoxCollider box = go.AddComponent<BoxCollider>();
         box.center = center;
         box.size = size;
         box.isTrigger = trigger;
     }
 
-    static void Sphere(GameObject go, float radius, bool trigger)
+    static void Sphere(GameObject go, int layer, float radius, bool trigger)
     {
+        go.layer = layer;
         SphereCollider sphere = go.AddComponent<SphereCollider>();
         sphere.radius = radius;
         sphere.isTrigger = trigger;
@@ -795,7 +823,7 @@ public static class GameParts
     {
         GameObject go = GameObject.CreatePrefab(name);
         go.AddComponent<ParallaxMover>().speed = 3;
-        Hitbox(go, new Vector3(0, 0, sceneryDepth), new Vector3(0.1f, 0.1f, 0.1f), true);
+        Hitbox(go, sceneryLayer, Vector3.zero, new Vector3(0.1f, 0.1f, 0.1f), true);
         return go;
     }
 
@@ -804,7 +832,7 @@ public static class GameParts
         GameObject go = GameObject.CreatePrefab(name);
         go.tag = "Asteroid";
         go.AddComponent<Asteroid>().speed = speed;
-        Sphere(go, radius, true);
+        Sphere(go, enemyLayer, radius, true);
         return go;
     }
 
@@ -813,7 +841,7 @@ public static class GameParts
         GameObject go = new GameObject(name);
         go.transform.position = position;
         go.AddComponent<Shredder>();
-        Hitbox(go, Vector3.zero, size, true);
+        Hitbox(go, shredderLayer, Vector3.zero, size, true);
     }
 
     static Button Button(GameObject parent, string name, UnityAction onClick)

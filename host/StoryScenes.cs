@@ -124,8 +124,8 @@ public static class StoryScenes
         {
             fight = GameParts.Wave(name + "Boss", 240, boss.GetComponent<Boss>());
             fight.bossWave = true;
-            // Bosses fire down as they are built; the older ones hang 5.5 below the spot and
-            // do not descend, so theirs is raised to bring them in at y 2.5.
+            // Waves turn their spots to face down, but bosses are built facing down already. The
+            // older ones hang 5.5 below the spot and do not descend: theirs is raised to y 8.
             fight.enemies[0].transform.localRotation = Quaternion.identity;
             if (GameParts.OldBosses.Contains(boss))
             {

@@ -670,7 +670,10 @@ public class PlayerController : MonoBehaviour {
         if (lives < 0)
         {
             EndChain();
-            FindObjectOfType<ScoreKeeper>().SaveScore(score);
+            ScoreKeeper keeper = FindObjectOfType<ScoreKeeper>();
+            keeper.SaveScore(score);
+            // GameOver reads the score in the next scene.
+            DontDestroyOnLoad(keeper.gameObject);
             ui.GameOver();
         }
     }
