@@ -99,14 +99,15 @@ public static class GameParts
     // ---- The scene objects
 
     /// <summary>
-    /// What every level scene has around the game: the Steam start-up, the sounds, the camera that
-    /// shakes, the Shredders around the play area and the scrolling background.
+    /// What every level scene has around the game: the Steam start-up, the sounds, the ScoreKeeper,
+    /// the camera that shakes, the Shredders around the play area and the scrolling background.
     /// </summary>
     public static void PlayArea()
     {
         Build();
         new GameObject("SteamStartup").AddComponent<SteamStartup>();
         MenuScenes.AddAudio();
+        Keeper();
         GameObject camera = new GameObject("Main Camera");
         camera.transform.position = new Vector3(0, 0, -10);
         camera.AddComponent<CameraShaker>();
@@ -127,16 +128,35 @@ public static class GameParts
     }
 
     /// <summary>
-    /// The player's ship at its start, with its shots, pickups and children, and the ScoreKeeper
-    /// that the ship keeps into GameOver (the one a former run left is used again).
+    /// The ScoreKeeper that the ship keeps into GameOver when the run ends: the one a former run
+    /// left is used again. Every level has one, the later story levels too (the ship comes along).
     /// </summary>
-    public static PlayerController Ship()
+    public static void Keeper()
     {
-        Build();
         if (Object.FindObjectOfType<ScoreKeeper>() == null)
         {
             new GameObject("ScoreKeeper").AddComponent<ScoreKeeper>();
         }
+    }
+
+    /// <summary>
+    /// The menus' MenuDestroyer: a trigger over the screen that removes the pickups a run left
+    /// (Items keep themselves across scenes). It is on the Shredders' layer, which the ship that
+    /// Continue keeps does not meet.
+    /// </summary>
+    public static void MenuDestroyer()
+    {
+        GameObject go = new GameObject("MenuDestroyer");
+        go.AddComponent<MenuDestroyer>();
+        Hitbox(go, shredderLayer, Vector3.zero, new Vector3(100, 100, 100), true);
+    }
+
+    /// <summary>
+    /// The player's ship at its start, with its shots, pickups and children.
+    /// </summary>
+    public static PlayerController Ship()
+    {
+        Build();
         PlayerController p = Object.Instantiate(ship, shipStart, Quaternion.identity);
         p.gameObject.name = "Player";
         return p;
@@ -191,10 +211,11 @@ public static class GameParts
         lm.item3Location = Spot(go, "Item3", -2.5f, -0.5f);
         lm.item4Location = Spot(go, "Item4", 2.5f, -0.5f);
         lm.passItemLocation = Spot(go, "PassItem", 0, 0.75f);
+        // A boss's credits come with the next item choice: they lie above it, apart.
         lm.creditsSpawn = new Transform[5];
         for (int i = 0; i < 5; i++)
         {
-            lm.creditsSpawn[i] = Spot(go, "Credits" + i, -3 + 1.5f * i, 2.5f);
+            lm.creditsSpawn[i] = Spot(go, "Credits" + i, -3 + 1.5f * i, 3.5f);
         }
         lm.credits = ItemPrefabs.Passes[1].gameObject;
         lm.bossWave = new List<GameObject>(oldBosses);
@@ -275,6 +296,7 @@ public static class GameParts
             Bonus b = GameObject.CreatePrefab("Bonus").AddComponent<Bonus>();
             b.bonusType = (Bonus.BonusType)i;
             b.gameObject.name = "Bonus_" + b.bonusType;
+            Label(b.gameObject, "Pickup", "Bonus " + b.bonusType);
             b.speed = 1.5f;
             Sphere(b.gameObject, 0, 0.35f, true);
             bonuses[i] = b.gameObject;
@@ -318,6 +340,7 @@ public static class GameParts
         GameObject go = GameObject.CreatePrefab("Player");
         go.tag = "Player";
         go.AddComponent<SpriteRenderer>();
+        Label(go, "Ship", "Player");
         go.AddComponent<Rigidbody>().isKinematic = true;
         Hitbox(go, shipLayer, Vector3.zero, new Vector3(0.5f, 0.5f, 1), false);
         ship = go.AddComponent<PlayerController>();
@@ -366,6 +389,7 @@ public static class GameParts
         MissingPart part = GameObject.CreatePrefab("Part_" + type).AddComponent<MissingPart>();
         part.partType = type;
         part.usableTimer = 1;
+        Label(part.gameObject, "Pickup", type + " part");
         part.gameObject.AddComponent<Rigidbody>();
         Sphere(part.gameObject, 0, 0.4f, true);
         return part;
@@ -515,6 +539,7 @@ public static class GameParts
         GameObject go = GameObject.CreatePrefab(family);
         go.tag = "Enemy";
         go.AddComponent<SpriteRenderer>().color = Color.black;
+        Label(go, "Enemy", family);
         Hitbox(go, enemyLayer, Vector3.zero, new Vector3(0.8f, 0.8f, 1), false);
         T e = go.AddComponent<T>();
         e.baseLife = life;
@@ -729,6 +754,7 @@ public static class GameParts
         bool old = typeof(S) == typeof(Boss1) || typeof(S) == typeof(Boss3) || typeof(S) == typeof(Boss4);
         Vector3 body = old ? new Vector3(0, -5.5f, 0) : Vector3.zero;
         go.AddComponent<SpriteRenderer>().color = Color.black;
+        Label(go, "Boss", name).transform.localPosition = body;
         go.layer = enemyLayer;
         SphereCollider hull = go.AddComponent<SphereCollider>();
         hull.center = body;
@@ -798,6 +824,17 @@ public static class GameParts
         return Child(parent, name, new Vector3(x, y, 0), 0).transform;
     }
 
+    /// <summary>
+    /// The stand-in for the art of the ship, the pickups, the enemies, asteroids and bosses: a
+    /// TextMesh named by what it is (Ship, Pickup, Enemy, Boss) that says which one on screen.
+    /// </summary>
+    public static GameObject Label(GameObject go, string kind, string text)
+    {
+        GameObject label = Child(go, kind, Vector3.zero, 0);
+        label.AddComponent<TextMesh>().text = text;
+        return label;
+    }
+
     static void Hitbox(GameObject go, int layer, Vector3 center, Vector3 size, bool trigger)
     {
         go.layer = layer;
@@ -831,6 +868,7 @@ public static class GameParts
     {
         GameObject go = GameObject.CreatePrefab(name);
         go.tag = "Asteroid";
+        Label(go, "Enemy", name);
         go.AddComponent<Asteroid>().speed = speed;
         Sphere(go, enemyLayer, radius, true);
         return go;

@@ -122,8 +122,8 @@ public static class HostGame
     }
 
     /// <summary>
-    /// A mouse click: selects the button and invokes its onClick as the event system does, then
-    /// runs the frame it lands in. A button that is not interactable ignores the click.
+    /// A mouse click: the event system selects the button and invokes its onClick in the frame
+    /// that runs now, after that frame's Start. A button that is not interactable ignores it.
     /// </summary>
     static void Click(string name)
     {
@@ -137,8 +137,7 @@ public static class HostGame
             Console.Error.WriteLine(name + " is not interactable");
             return;
         }
-        button.Select();
-        button.onClick.Invoke();
+        Selectable.Click(button);
         Engine.Frame();
     }
 
@@ -160,7 +159,8 @@ public static class HostGame
 
     /// <summary>
     /// What the screen shows: the scene, every active Text and TextMesh that shows something
-    /// (object name: text), the selected button and the music playing, with its volume.
+    /// (object name: text, and where a TextMesh is), the sliders' values, the selected button if
+    /// shown and the music playing, with its volume.
     /// </summary>
     static void Screen(StringBuilder screen)
     {
@@ -169,11 +169,18 @@ public static class HostGame
         {
             Show(screen, t.gameObject.name, t.text);
         }
+        foreach (Slider s in UnityEngine.Object.FindObjectsOfType<Slider>())
+        {
+            Show(screen, s.gameObject.name, s.value.ToString("0.00", CultureInfo.InvariantCulture));
+        }
+        // A TextMesh is in the play area (x -4.5..4.5, y -4.5..4.25): where it is shows too.
         foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>())
         {
-            Show(screen, t.gameObject.name, t.text);
+            Vector3 p = t.transform.position;
+            Show(screen, t.gameObject.name, string.IsNullOrEmpty(t.text) ? t.text
+                : string.Format(CultureInfo.InvariantCulture, "{0} at ({1:0.0}, {2:0.0})", t.text, p.x, p.y));
         }
-        if (Selectable.current != null)
+        if (Selectable.current != null && Selectable.current.isActiveAndEnabled)
         {
             screen.Append("selected: ").Append(Selectable.current.gameObject.name).Append('\n');
         }

@@ -103,8 +103,8 @@ public static class ItemPrefabs
         Add<ShieldOnDeath>(upgrades, 2000, "Shield On Death", "The ship comes back shielded");
         Add<SlowMotion>(upgrades, 3000, "Slow Motion", "Time slows while the ship is broken");
         Add<OverchargeCleanScreen>(upgrades, 3000, "Overcharge Clean Screen", "The overcharge clears every enemy shot");
-        Add<OverchargeDontKill>(upgrades, 2000, "Overcharge Without Kill", "The overcharge charges faster but spares enemies").overchargeTimerUp = -5;
-        Add<OverchargeWithoutBonus>(upgrades, 2000, "Overcharge Without Bonus", "The overcharge charges faster but drops no bonus").overchargeTimerUp = -5;
+        Add<OverchargeDontKill>(upgrades, 2000, "Overcharge Without Kill", "The overcharge spares the ship, but charges slower").overchargeTimerUp = 5;
+        Add<OverchargeWithoutBonus>(upgrades, 2000, "Overcharge Without Bonus", "The overcharge keeps the bonus, but charges slower").overchargeTimerUp = 5;
         Add<OverchargeChargeUp>(upgrades, 1500, "Overcharge Charge", "The overcharge charges faster").overchargeChargeUp = 2;
         Add<OverchargeDamageUp>(upgrades, 1500, "Overcharge Damage", "The overcharge hurts bosses more").overchargeDamageUp = 50;
         Add<OverchargeUp>(upgrades, 1500, "Overcharge Radius", "A wider overcharge blast").overchargeRadiusUp = 0.5f;
@@ -146,8 +146,8 @@ public static class ItemPrefabs
     }
 
     /// <summary>
-    /// Adds to list a pickup whose id is its index: a trigger box, the prompt TextMesh under it and
-    /// the hidden A button sign.
+    /// Adds to list a pickup whose id is its index: a trigger box, the prompt TextMesh under it, its
+    /// name label and the hidden A button sign.
     /// </summary>
     static T Add<T>(List<Item> list, int price, string shopName, string description) where T : Item
     {
@@ -167,6 +167,8 @@ public static class ItemPrefabs
         prompt.transform.SetParent(go.transform, false);
         prompt.transform.localPosition = new Vector3(0, -0.8f, 0);
         item.tm = prompt.AddComponent<TextMesh>();
+        // Its icon: Item writes only tm.
+        GameParts.Label(go, "Pickup", shopName);
         item.AButton = new GameObject("AButton");
         item.AButton.transform.SetParent(go.transform, false);
         return item;

@@ -117,7 +117,7 @@ public static class MenuScenes
             MakeText("Page", "1/5 Move the ship with the stick; its guns fire on their own.").gameObject,
             MakeText("Page", "2/5 Every kill adds to the combo; keep killing before the chain runs out.").gameObject,
             MakeText("Page", "3/5 Level up to choose an item: fly over it and press Fire2.").gameObject,
-            MakeText("Page", "4/5 A full overcharge gauge unleashes a blast with Fire2.").gameObject,
+            MakeText("Page", "4/5 A full overcharge gauge: Fire2 blasts around the ship, but breaks it and spends its bonus.").gameObject,
             MakeText("Page", "5/5 Runs earn credits: spend them in the shop.").gameObject
         };
         MakeButton("Previous", "<", help.SwitchLeft);
@@ -209,10 +209,7 @@ public static class MenuScenes
     public static void GameOver()
     {
         MenuHandler menu = Menu();
-        if (Object.FindObjectOfType<ScoreKeeper>() == null)
-        {
-            new GameObject("ScoreKeeper").AddComponent<ScoreKeeper>();
-        }
+        GameParts.Keeper();
         GameOver over = new GameObject("GameOver").AddComponent<GameOver>();
         over.gameOverText = MakeText("Score", "");
         over.creditsText = MakeText("Credits", "");
@@ -221,8 +218,11 @@ public static class MenuScenes
         over.t = MakeText("Name", "");
         over.restartButton = MakeButton("Restart", "Restart", menu.PlayGameOver);
         over.menuButton = MakeButton("Menu", "Menu", () => menu.GoToSceneGameOver("MainMenu"));
+        // A run saves one highscore: Save is spent once clicked.
+        Button save = null;
+        save = MakeButton("Save", "Save", () => { over.SaveScore(); save.interactable = false; });
         // GameOver's Horizontal navigation runs left to right.
-        menu.menuButtons = new[] { over.restartButton, MakeButton("Save", "Save", over.SaveScore), over.menuButton };
+        menu.menuButtons = new[] { over.restartButton, save, over.menuButton };
     }
 
     /// <summary>
@@ -264,13 +264,14 @@ public static class MenuScenes
     }
 
     /// <summary>
-    /// Every menu's base: the Steam start-up (a copy met again removes itself), the sounds, and
-    /// the MenuHandler.
+    /// Every menu's base: the Steam start-up (a copy met again removes itself), the sounds, the
+    /// MenuDestroyer and the MenuHandler.
     /// </summary>
     static MenuHandler Menu()
     {
         new GameObject("SteamStartup").AddComponent<SteamStartup>();
         AddAudio();
+        GameParts.MenuDestroyer();
         return new GameObject("MenuHandler").AddComponent<MenuHandler>();
     }
 

@@ -46,7 +46,7 @@ public static class StoryScenes
                 "Welcome, pilot. Move with the stick: your guns fire on their own. Submit skips my talk.",
                 "Items make the ship stronger. Fly onto one and press Fire2 to equip it.",
                 "Without its shield a hit breaks the ship. Pick up its parts to repair it.",
-                "Your overcharge is full: holding a bonus, press Fire2 to blast everything around you."
+                "Your overcharge is full: Fire2 blasts everything around you, but breaks the ship and spends its bonus."
             }, null);
         }
         lm.waves = levels[0];

@@ -147,11 +147,12 @@ namespace UnityEngine
             Time.deltaTime = Time.timeScale / 60f;
             time += Time.deltaTime;
             Input.NextFrame();
-            if (Input.GetButtonDown("Submit")) Selectable.Submit();
-            // As in Unity: Start, then the physics step with its trigger messages, then Update.
+            // As in Unity: Start, then the physics step with its trigger messages, then Update, where
+            // the event system handles clicks and Submit.
             StartPending();
             if (Time.timeScale > 0f) PhysicsWorld.Step(Time.deltaTime);
             StartPending();
+            Selectable.HandleInput();
             SendAll("Update");
             ResumeCoroutines(false);
             SendAll("LateUpdate");

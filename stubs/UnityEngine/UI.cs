@@ -76,9 +76,21 @@ namespace UnityEngine.UI
 
         public virtual void Select () { current = this; }
 
-        /// <summary>A Submit press clicks the selected button if it is active and interactable.</summary>
-        internal static void Submit ()
+        static Button clicked;
+
+        /// <summary>A mouse click on the button, which the event system handles in the next frame.</summary>
+        public static void Click (Button b) { clicked = b; }
+
+        /// <summary>The event system's frame: a click selects and clicks its button, a Submit press
+        /// clicks the selected one, if it is active and interactable.</summary>
+        internal static void HandleInput ()
         {
+            if (clicked != null)
+            {
+                clicked.Select();
+                clicked = null;
+            }
+            else if (!Input.GetButtonDown("Submit")) return;
             if (current is Button b && b != null && b.isActiveAndEnabled && b.interactable) b.onClick.Invoke();
         }
     }
