@@ -76,10 +76,8 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T> () { return go.GetComponent<T>(); }
-        public T[] GetComponents<T> () { return go.GetComponents<T>(); }
         public T GetComponentInParent<T> () { return go.GetComponentInParent<T>(); }
         public T GetComponentInChildren<T> (bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component
@@ -120,7 +118,6 @@ namespace UnityEngine
 
         public void StopCoroutine (Coroutine routine) { if (routine != null) routine.done = true; }
 
-        public void StopAllCoroutines () { Engine.StopCoroutines(this); }
     }
 
     public class GameObject : Object
@@ -195,16 +192,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponents<T> ()
-        {
-            List<T> list = new List<T>();
-            for (int i = 0; i < components.Count; i++)
-            {
-                if (components[i] is T t && !components[i].destroyed) list.Add(t);
-            }
-            return list.ToArray();
-        }
-
         public T GetComponentInParent<T> ()
         {
             for (Transform t = transform; t != null; t = t.parent)
@@ -226,16 +213,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return default(T);
-        }
-
-        public T[] GetComponentsInChildren<T> (bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            foreach (GameObject g in Engine.Subtree(this))
-            {
-                if (includeInactive || g.activeInHierarchy) list.AddRange(g.GetComponents<T>());
-            }
-            return list.ToArray();
         }
     }
 

@@ -13,9 +13,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; } = 1f / 60f;
-        public static float unscaledDeltaTime { get { return 1f / 60f; } }
-        public static float time { get { return (float)Engine.time; } }
-        public static int frameCount { get { return Engine.FrameCount; } }
     }
 
     public static class Debug
