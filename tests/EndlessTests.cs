@@ -15,25 +15,6 @@ public class EndlessTests
 
     static LevelManager Level { get { return UnityEngine.Object.FindObjectOfType<LevelManager>(); } }
 
-    static string Screen(string commands)
-    {
-        return HostGame.Do(commands + "\nscreen");
-    }
-
-    /// <summary>
-    /// Runs frames until the condition holds, at most the given seconds of game time; each frame
-    /// first does what a player keeps doing (e.g. staying under a target).
-    /// </summary>
-    static bool Until(Func<bool> condition, float seconds, Action each = null)
-    {
-        for (int i = 0; i < seconds * 60 && !condition(); i++)
-        {
-            each?.Invoke();
-            Engine.Frame();
-        }
-        return condition();
-    }
-
     /// <summary>
     /// A run past its countdown, when waves start to come.
     /// </summary>
@@ -52,14 +33,14 @@ public class EndlessTests
     public void RunCountsDownThenWavesShootDieAndScore()
     {
         HostGame.Start("TestSelravex");
-        Assert.Contains("Countdown: 3", Screen("wait 0.1"));
-        Assert.Contains("Countdown: GO!", Screen("wait 3"));
-        Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<Enemy>() != null, 5));
-        Assert.True(Until(EnemyShot, 10));
+        Assert.Contains("Countdown: 3", Play.Screen("wait 0.1"));
+        Assert.Contains("Countdown: GO!", Play.Screen("wait 3"));
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<Enemy>() != null, 5));
+        Assert.True(Play.Until(EnemyShot, 10));
         // The ship fires on its own: what comes in front of it dies and scores.
-        Assert.True(Until(() => PlayerPrefsManager.GetEnemyKilled() > 0, 20));
+        Assert.True(Play.Until(() => PlayerPrefsManager.GetEnemyKilled() > 0, 20));
         Assert.True(Ship.GetCurrentScore() + Ship.GetScore() > 0);
-        Assert.Matches("(currentScoreText|scoreText): [1-9]", Screen(""));
+        Assert.Matches("(currentScoreText|scoreText): [1-9]", Play.Screen(""));
     }
 
     static string Stats()
@@ -76,46 +57,42 @@ public class EndlessTests
         HostGame.Start("TestSelravex");
         HostGame.Do("wait 0.5");
         Ship.AddLevelScore(Ship.levelScoreStep);
-        Assert.True(Until(() => UnityEngine.Object.FindObjectsOfType<Item>().Length == 3, 5));
-        Assert.Contains("Countdown: LEVEL UP", Screen(""));
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectsOfType<Item>().Length == 3, 5));
+        Assert.Contains("Countdown: LEVEL UP", Play.Screen(""));
         Item offered = UnityEngine.Object.FindObjectsOfType<Item>().First(i => (i.transform.position - Level.item1Location.position).magnitude < 0.01f);
         string before = Stats();
 
         Ship.transform.position = offered.transform.position;
-        Assert.Contains("Item: " + offered.inGameDescription, Screen("wait 0.1"));
+        Assert.Contains("Item: " + offered.inGameDescription, Play.Screen("wait 0.1"));
         HostGame.Do("press Fire2\nwait 0.1");
 
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<Item>());
         Assert.Equal(1, PlayerPrefsManager.GetItemsCollected());
         Assert.NotEqual(before, Stats());
         // The waves come again.
-        Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<EnemyWave>() != null, 10));
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<EnemyWave>() != null, 10));
     }
 
     [Fact]
     public void BonusesAndRepairPartsArePickedUp()
     {
         StartRun();
-        Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<Enemy>() != null, 5));
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<Enemy>() != null, 5));
         Enemy target = UnityEngine.Object.FindObjectOfType<Enemy>();
         target.SetDropRate(100);
         // The ship stays under it until its shots bring it down.
-        Assert.True(Until(() => target == null, 20, () => Ship.transform.position = new Vector3(target.transform.position.x, -3, 0)));
+        Assert.True(Play.Until(() => target == null, 20, () => Ship.transform.position = new Vector3(target.transform.position.x, -3, 0)));
         Bonus bonus = UnityEngine.Object.FindObjectOfType<Bonus>();
         Assert.NotNull(bonus);
         Bonus.BonusType type = bonus.bonusType;
-        Assert.True(Until(() => bonus == null, 1, () => Ship.transform.position = bonus.transform.position));
+        Assert.True(Play.Until(() => bonus == null, 1, () => Ship.transform.position = bonus.transform.position));
         Assert.Equal(1, Ship.GetCurrentBonusLevel());
         Assert.Equal(type, Ship.GetCurrentBonusType());
 
         // A hit breaks the ship into parts; collecting them all rebuilds it.
         Ship.Kill();
         Assert.True(Ship.GetLastChance());
-        HostGame.Do("wait 1.1");
-        foreach (MissingPart part in UnityEngine.Object.FindObjectsOfType<MissingPart>())
-        {
-            Until(() => part == null, 1, () => Ship.transform.position = part.transform.position);
-        }
+        Play.CollectParts();
         Assert.False(Ship.GetLastChance());
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<MissingPart>());
     }
@@ -130,12 +107,12 @@ public class EndlessTests
         Ship.AddChallengeUp(1500);
         Ship.AddLevelScore(Ship.levelScoreStep * Ship.bossEveryLevels);
         Assert.True(Level.GetBoss());
-        Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<BossZorg>() != null, 5));
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<BossZorg>() != null, 5));
         Boss boss = UnityEngine.Object.FindObjectOfType<Boss>();
         Assert.True(Level.bossJauge.activeSelf);
-        Assert.True(Until(EnemyShot, 10));
+        Assert.True(Play.Until(EnemyShot, 10));
 
-        Assert.True(Until(() => boss == null, 90, () => Ship.transform.position = new Vector3(boss.transform.position.x, -3, 0)));
+        Assert.True(Play.Until(() => boss == null, 90, () => Ship.transform.position = new Vector3(boss.transform.position.x, -3, 0)));
         HostGame.Do("wait 0.1");
         Assert.False(Level.GetBoss());
         Assert.False(Level.bossJauge.activeSelf);
@@ -161,24 +138,24 @@ public class EndlessTests
     public void PauseFreezesTheRunUntilResumedAndLeadsToTheMenu()
     {
         StartRun();
-        Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<Enemy>() != null, 5));
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<Enemy>() != null, 5));
         Enemy enemy = UnityEngine.Object.FindObjectOfType<Enemy>();
 
-        string screen = Screen("press Pause");
+        string screen = Play.Screen("press Pause");
         Vector3 at = enemy.transform.position;
         HostGame.Do("wait 1");
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(at, enemy.transform.position);
         Assert.Contains("Resume: Resume", screen);
         Assert.Contains("selected: Resume", screen);
-        Assert.Contains("selected: Restart", Screen(Push(-1)));
+        Assert.Contains("selected: Restart", Play.Screen(Push(-1)));
 
-        screen = Screen("click Resume\nwait 0.5");
+        screen = Play.Screen("click Resume\nwait 0.5");
         Assert.Equal(1, Time.timeScale);
         Assert.DoesNotContain("Resume: Resume", screen);
         Assert.NotEqual(at, enemy.transform.position);
 
-        Assert.Contains("scene: MainMenu", Screen("press Pause\nclick Menu\nwait 0.1"));
+        Assert.Contains("scene: MainMenu", Play.Screen("press Pause\nclick Menu\nwait 0.1"));
         Assert.Equal(1, Time.timeScale);
     }
 
@@ -186,7 +163,7 @@ public class EndlessTests
     public void LosingTheLastLifeEndsInGameOverWithTheScore()
     {
         StartRun();
-        Assert.True(Until(() => Ship.GetCurrentScore() > 0, 20));
+        Assert.True(Play.Until(() => Ship.GetCurrentScore() > 0, 20));
         int score = 0;
         // Each life takes two hits: the first breaks the ship, the second loses it.
         for (int hits = 0; hits < 20 && SceneManager.GetActiveScene().name == "TestSelravex"; hits++)
@@ -196,7 +173,7 @@ public class EndlessTests
             HostGame.Do("wait 2.1");
         }
         Assert.True(score > 0);
-        string screen = Screen("");
+        string screen = Play.Screen("");
         Assert.Contains("scene: GameOver", screen);
         Assert.Contains("Score: " + score.ToString("n0"), screen);
     }

@@ -8,11 +8,6 @@ using Xunit;
 /// </summary>
 public class MenuTests
 {
-    static string Screen(string commands)
-    {
-        return HostGame.Do(commands + "\nscreen");
-    }
-
     /// <summary>
     /// One push of the stick: a frame held, then released long enough for the next push.
     /// </summary>
@@ -34,10 +29,10 @@ public class MenuTests
     public void MainMenuVerticalAndSubmitOpenTheSelectedScreen()
     {
         StartAt("MainMenu");
-        Assert.Contains("selected: Play", Screen(""));
-        Assert.Contains("selected: Shop", Screen(Push("Vertical", -1) + Push("Vertical", -1) + Push("Vertical", -1)));
-        Assert.Contains("selected: Tutorial", Screen(Push("Vertical", 1)));
-        Assert.Contains("scene: Shop", Screen(Push("Vertical", -1) + "press Submit\nwait 0.1"));
+        Assert.Contains("selected: Play", Play.Screen(""));
+        Assert.Contains("selected: Shop", Play.Screen(Push("Vertical", -1) + Push("Vertical", -1) + Push("Vertical", -1)));
+        Assert.Contains("selected: Tutorial", Play.Screen(Push("Vertical", 1)));
+        Assert.Contains("scene: Shop", Play.Screen(Push("Vertical", -1) + "press Submit\nwait 0.1"));
     }
 
     [Fact]
@@ -48,7 +43,7 @@ public class MenuTests
         HostGame.Do("hold N\nwait 5.1\nrelease N");
         Assert.Equal(10000000, PlayerPrefsManager.GetCredits());
 
-        string screen = Screen("click Buy1");
+        string screen = Play.Screen("click Buy1");
         int laser = ItemPrefabs.Upgrades[1].price;
         Assert.True(PlayerPrefsManager.IsItemUnlocked(1));
         Assert.Contains("State1: Owned", screen);
@@ -66,7 +61,7 @@ public class MenuTests
 
         int spent = laser + ItemPrefabs.Perks[0].price + ItemPrefabs.Perks[1].price + ItemPrefabs.Perks[2].price + ItemPrefabs.Skins[1].price;
         Assert.Equal(10000000 - spent, PlayerPrefsManager.GetCredits());
-        Assert.Contains("Credits: " + (10000000 - spent).ToString("n0"), Screen(""));
+        Assert.Contains("Credits: " + (10000000 - spent).ToString("n0"), Play.Screen(""));
     }
 
     [Fact]
@@ -74,12 +69,12 @@ public class MenuTests
     {
         string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "menu-tests-" + System.Guid.NewGuid().ToString("N"));
         StartAt("Options", data);
-        Assert.Contains("music: Menu at 0.10", Screen(""));
-        Assert.Contains("music: Menu at 0.50", Screen("slide Music 0.5\nslide Effects 0.3"));
+        Assert.Contains("music: Menu at 0.10", Play.Screen(""));
+        Assert.Contains("music: Menu at 0.50", Play.Screen("slide Music 0.5\nslide Effects 0.3"));
         Assert.Equal(0.3f, PlayerPrefsManager.GetSFX());
 
         StartAt("Options", data);
-        Assert.Contains("music: Menu at 0.50", Screen(""));
+        Assert.Contains("music: Menu at 0.50", Play.Screen(""));
         Assert.Equal(0.3f, PlayerPrefsManager.GetSFX());
     }
 
@@ -87,10 +82,10 @@ public class MenuTests
     public void CombatThemeCyclesBothWays()
     {
         StartAt("Options");
-        Assert.Contains("CombatTheme: Combat Theme\n", Screen(""));
-        Assert.Contains("CombatTheme: Combat Theme 2", Screen("click ThemeRight"));
-        Assert.Contains("CombatTheme: Combat Theme 4", Screen("click ThemeLeft\nclick ThemeLeft"));
-        Assert.Contains("CombatTheme: Combat Theme\n", Screen("click ThemeRight"));
+        Assert.Contains("CombatTheme: Combat Theme\n", Play.Screen(""));
+        Assert.Contains("CombatTheme: Combat Theme 2", Play.Screen("click ThemeRight"));
+        Assert.Contains("CombatTheme: Combat Theme 4", Play.Screen("click ThemeLeft\nclick ThemeLeft"));
+        Assert.Contains("CombatTheme: Combat Theme\n", Play.Screen("click ThemeRight"));
     }
 
     [Fact]
@@ -102,8 +97,8 @@ public class MenuTests
         Assert.True(PlayerPrefsManager.IsPassiveItemUnlocked(10));
         Assert.True(PlayerPrefsManager.IsSkinItemUnlocked(7));
 
-        Assert.Contains("WarningText", Screen("click ResetShop"));
-        Assert.DoesNotContain("WarningText", Screen("click ConfirmReset"));
+        Assert.Contains("WarningText", Play.Screen("click ResetShop"));
+        Assert.DoesNotContain("WarningText", Play.Screen("click ConfirmReset"));
         Assert.False(PlayerPrefsManager.IsItemUnlocked(40));
         Assert.False(PlayerPrefsManager.IsPassiveItemUnlocked(10));
         Assert.False(PlayerPrefsManager.IsSkinItemUnlocked(7));
@@ -113,11 +108,11 @@ public class MenuTests
     public void HelpTurnsOnePagePerPushAndWraps()
     {
         StartAt("Help");
-        Assert.Contains("Page: 1/5", Screen(""));
+        Assert.Contains("Page: 1/5", Play.Screen(""));
         // Held for half a second, the stick still turns one page.
-        Assert.Contains("Page: 2/5", Screen("axis Horizontal 1\nwait 0.5\naxis Horizontal 0\nwait 0.1"));
-        Assert.Contains("Page: 5/5", Screen(Push("Horizontal", -1) + Push("Horizontal", -1)));
-        string screen = Screen(Push("Horizontal", 1));
+        Assert.Contains("Page: 2/5", Play.Screen("axis Horizontal 1\nwait 0.5\naxis Horizontal 0\nwait 0.1"));
+        Assert.Contains("Page: 5/5", Play.Screen(Push("Horizontal", -1) + Push("Horizontal", -1)));
+        string screen = Play.Screen(Push("Horizontal", 1));
         Assert.Contains("Page: 1/5", screen);
         Assert.DoesNotContain("Page: 5/5", screen);
     }
@@ -129,7 +124,7 @@ public class MenuTests
         PlayerPrefsManager.CollectItem();
         PlayerPrefsManager.CollectItem();
         PlayerPrefsManager.GainCredits(1500);
-        string screen = Screen("click Stats\nwait 0.1");
+        string screen = Play.Screen("click Stats\nwait 0.1");
         Assert.Contains("ItemsCollected: 2", screen);
         Assert.Contains("CreditsEarned: 1,500", screen);
         Assert.Contains("MaxDifficulty: 0%", screen);
@@ -153,15 +148,15 @@ public class MenuTests
         StartAt("MainMenu");
         PlayerPrefsManager.SetCreditsMultiplier(1);
         EndRun(12345);
-        string screen = Screen("");
+        string screen = Play.Screen("");
         Assert.Contains("Score: 12,345", screen);
         Assert.Contains("Your run awards you 61 credits", screen);
         Assert.Equal(61, PlayerPrefsManager.GetCredits());
 
         // The buttons wait 1.5 s, then Menu leads back after its click sound.
-        Assert.Contains("scene: Leaderboard", Screen("wait 1.5\nclick Menu\nwait 1.1\nclick Leaderboard\nwait 0.1"));
-        Assert.Contains("Entry: 1. ", Screen(""));
-        Assert.Contains(" - 12,345", Screen(""));
+        Assert.Contains("scene: Leaderboard", Play.Screen("wait 1.5\nclick Menu\nwait 1.1\nclick Leaderboard\nwait 0.1"));
+        Assert.Contains("Entry: 1. ", Play.Screen(""));
+        Assert.Contains(" - 12,345", Play.Screen(""));
     }
 
     [Fact]
@@ -170,7 +165,7 @@ public class MenuTests
         StartAt("MainMenu");
         EndRun(5000);
         HostGame.Do("type Name Ada\nclick Save");
-        string screen = Screen("wait 1.5\nclick Menu\nwait 1.1\nclick Highscores\nwait 0.1");
+        string screen = Play.Screen("wait 1.5\nclick Menu\nwait 1.1\nclick Highscores\nwait 0.1");
         Assert.Contains("Highscore: 1. Ada - 5,000\nHighscore: 2. \n", screen);
     }
 
@@ -178,12 +173,12 @@ public class MenuTests
     public void LeaderboardViewsSwitchBothWays()
     {
         StartAt("Leaderboard");
-        Assert.Contains("View: Global", Screen(""));
-        Assert.Contains("View: Around me", Screen("press LeaderboardRight"));
-        Assert.Contains("View: Friends", Screen("press LeaderboardRight"));
-        Assert.Contains("View: Global", Screen("press LeaderboardRight"));
-        Assert.Contains("View: Friends", Screen("press LeaderboardLeft"));
-        Assert.Contains("Entry: No entry", Screen(""));
+        Assert.Contains("View: Global", Play.Screen(""));
+        Assert.Contains("View: Around me", Play.Screen("press LeaderboardRight"));
+        Assert.Contains("View: Friends", Play.Screen("press LeaderboardRight"));
+        Assert.Contains("View: Global", Play.Screen("press LeaderboardRight"));
+        Assert.Contains("View: Friends", Play.Screen("press LeaderboardLeft"));
+        Assert.Contains("Entry: No entry", Play.Screen(""));
     }
 
     [Fact]
@@ -197,9 +192,9 @@ public class MenuTests
         // The ship breaks, then the last chance is lost.
         player.Kill();
         player.Kill();
-        Assert.Contains("scene: Continue", Screen("wait 0.1"));
+        Assert.Contains("scene: Continue", Play.Screen("wait 0.1"));
 
-        Assert.Contains("scene: StoryOccam", Screen("click Continue\nwait 0.1"));
+        Assert.Contains("scene: StoryOccam", Play.Screen("click Continue\nwait 0.1"));
         Assert.Same(player, PlayerController.player);
         Assert.Equal(4, player.lives);
         Assert.Equal(0, PlayerPrefsManager.GetCurrentContinues());

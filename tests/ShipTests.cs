@@ -66,15 +66,7 @@ public class ShipTests
 
         Ship.Kill();
         Assert.Equal(bare, Ship.GetTotalDamage());
-        HostGame.Do("wait 1.1");
-        foreach (MissingPart part in Object.FindObjectsOfType<MissingPart>())
-        {
-            for (int frame = 0; frame < 60 && part != null; frame++)
-            {
-                Ship.transform.position = part.transform.position;
-                Engine.Frame();
-            }
-        }
+        Play.CollectParts();
         Assert.True(Ship.IsRepaired());
         Assert.Equal(armed, Ship.GetTotalDamage());
 

@@ -7,11 +7,6 @@ using Xunit;
 /// </summary>
 public class StoryTests
 {
-    static string Screen(string commands)
-    {
-        return HostGame.Do(commands + "\nscreen");
-    }
-
     /// <summary>
     /// Steers the ship with the stick toward target, frame by frame, until done (or three minutes).
     /// </summary>
@@ -45,29 +40,29 @@ public class StoryTests
     {
         HostGame.Start("StoryZorg");
         // The pilot's text stays until Submit.
-        Assert.Contains("pnjtext: Zorg's fleet is right ahead", Screen("wait 5"));
+        Assert.Contains("pnjtext: Zorg's fleet is right ahead", Play.Screen("wait 5"));
         PlayerController ship = PlayerController.player;
-        Assert.Contains("pnjtext: Supplies!", Screen("press Submit\nwait 8.5"));
+        Assert.Contains("pnjtext: Supplies!", Play.Screen("press Submit\nwait 8.5"));
 
         // Two items wait for a pick.
         HostGame.Do("press Submit\nwait 5");
         Item[] offered = Object.FindObjectsOfType<Item>();
         Assert.Equal(2, offered.Length);
         Fly(() => offered[0].transform.position, () => Vector3.Distance(offered[0].transform.position, ship.transform.position) < 0.1f);
-        Assert.Contains("pnjtext: Incoming hit!", Screen("press Fire2\nwait 0.5"));
+        Assert.Contains("pnjtext: Incoming hit!", Play.Screen("press Fire2\nwait 0.5"));
         Assert.Empty(Object.FindObjectsOfType<Item>());
 
         // Broken, the ship waits for its parts.
         HostGame.Do("press Submit\nwait 3");
         Assert.False(ship.IsRepaired());
-        Assert.DoesNotContain("Zorg is coming", Screen(""));
+        Assert.DoesNotContain("Zorg is coming", Play.Screen(""));
         while (Object.FindObjectsOfType<MissingPart>().Length > 0)
         {
             MissingPart part = Object.FindObjectsOfType<MissingPart>()[0];
             Fly(() => part.transform.position, () => part == null);
         }
         Assert.True(ship.IsRepaired());
-        Assert.Contains("pnjtext: Zorg is coming", Screen("wait 1"));
+        Assert.Contains("pnjtext: Zorg is coming", Play.Screen("wait 1"));
 
         // The boss: the level goes on once it is dead.
         HostGame.Do("press Submit\nwait 3");
@@ -77,7 +72,7 @@ public class StoryTests
         ship.lives = 20;
         Fly(() => new Vector3(boss.transform.position.x, -3, 0), () => boss == null);
         Assert.True(boss == null);
-        Assert.Contains("scene: StoryOccam", Screen("wait 0.5"));
+        Assert.Contains("scene: StoryOccam", Play.Screen("wait 0.5"));
         Assert.Same(ship, PlayerController.player);
     }
 
@@ -89,15 +84,15 @@ public class StoryTests
         HostGame.Do("wait 1");
         PlayerController ship = PlayerController.player;
         Die();
-        Assert.Contains("scene: Continue", Screen("wait 0.1"));
+        Assert.Contains("scene: Continue", Play.Screen("wait 0.1"));
 
         // The continue brings the same ship back to the level it died in, with its lives.
-        Assert.Contains("scene: StoryOccam", Screen("click Continue\nwait 0.1"));
+        Assert.Contains("scene: StoryOccam", Play.Screen("click Continue\nwait 0.1"));
         Assert.Same(ship, PlayerController.player);
         Assert.Equal(4, ship.lives);
         Assert.Equal(0, PlayerPrefsManager.GetCurrentContinues());
         Die();
-        Assert.Contains("scene: StoryLose", Screen("wait 0.1"));
+        Assert.Contains("scene: StoryLose", Play.Screen("wait 0.1"));
     }
 
     [Fact]
@@ -105,8 +100,8 @@ public class StoryTests
     {
         HostGame.Start("Tutorial");
         PlayerPrefsManager.SetCurrentContinues(1);
-        Assert.Contains("pnjtext: Welcome, pilot.", Screen("wait 2"));
+        Assert.Contains("pnjtext: Welcome, pilot.", Play.Screen("wait 2"));
         Die();
-        Assert.Contains("scene: TutoLose", Screen("wait 0.1"));
+        Assert.Contains("scene: TutoLose", Play.Screen("wait 0.1"));
     }
 }
