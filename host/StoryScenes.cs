@@ -124,9 +124,7 @@ public static class StoryScenes
         {
             fight = GameParts.Wave(name + "Boss", 240, boss.GetComponent<Boss>());
             fight.bossWave = true;
-            // Waves turn their spots to face down, but bosses are built facing down already. The
-            // older ones hang 5.5 below the spot and do not descend: theirs is raised to y 8.
-            fight.enemies[0].transform.localRotation = Quaternion.identity;
+            // The older bosses hang 5.5 below the spot and do not descend: theirs is raised.
             if (GameParts.OldBosses.Contains(boss))
             {
                 fight.enemies[0].transform.localPosition = new Vector3(0, 1.5f, 0);
