@@ -53,6 +53,12 @@ public static class HostGame
             {
                 continue;
             }
+            // A scene that the last frame loaded is on screen, its first frame run, before the user
+            // acts on it, as at the start.
+            while (Engine.SceneLoadFrame == Engine.FrameCount)
+            {
+                Engine.Frame();
+            }
             try
             {
                 Command(words, screen);

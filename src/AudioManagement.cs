@@ -31,7 +31,6 @@ public class AudioManagement : MonoBehaviour {
 
     // Awake, so the sources and their volumes are there when MenuHandler's Start reads them.
     void Awake () {
-        PlayerPrefsManager.DefaultSetup();
         sources = new AudioSource[sounds.Length];
         for (int i = 0; i < sounds.Length; i++)
         {

@@ -154,6 +154,16 @@ public class PlayerController : MonoBehaviour {
         SetShield(true);
     }
 
+    // UIManager.Start writes 0 for every bonus level: the start levels kept in Awake show once the
+    // first frame's Starts have run.
+    IEnumerator Start () {
+        yield return new WaitForEndOfFrame();
+        if (player == this)
+        {
+            ui.DisplayBonus();
+        }
+    }
+
     void Update () {
         if (player != this)
         {

@@ -3,7 +3,8 @@ using Facepunch.Steamworks;
 
 /// <summary>
 /// Sits in the first scene: creates the Steam client once, keeps itself across scenes and pumps
-/// the client every frame. A copy met again when that scene reloads removes itself.
+/// the client every frame. A copy met again when that scene reloads removes itself. It is also the
+/// launch step that fills in the default volumes (PlayerPrefsManager.DefaultSetup).
 /// </summary>
 public class SteamStartup : MonoBehaviour {
 
@@ -12,7 +13,8 @@ public class SteamStartup : MonoBehaviour {
 
     static SteamStartup instance;
 
-    // Awake, so the client exists before any Start uses Client.Instance.
+    // Awake, so the client exists before any Start uses Client.Instance, and the volumes are set
+    // before AudioManagement's Awake reads them.
     void Awake () {
         if (instance != null)
         {
@@ -21,6 +23,7 @@ public class SteamStartup : MonoBehaviour {
         }
         instance = this;
         DontDestroyOnLoad(gameObject);
+        PlayerPrefsManager.DefaultSetup();
         if (Client.Instance == null)
         {
             new Client(appId);

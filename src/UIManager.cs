@@ -1019,7 +1019,7 @@ public class UIManager : MonoBehaviour {
 			}
 			Cursor.visible = true;
 			// canInteract gates input so that a held direction moves the selection once every 0.1
-			// s instead of once every frame.
+			// s of real time, as the paused game's time stands still, instead of once every frame.
 			if((verticalInput != 0) && canInteract)
 			{
 				StartCoroutine(ChangeMenu(verticalInput));
@@ -1055,7 +1055,7 @@ public class UIManager : MonoBehaviour {
 				pauseSelected--;
 			}
 		}
-		yield return new WaitForSeconds(0.1f);
+		yield return new WaitForSecondsRealtime(0.1f);
 		canInteract = true;
 	}
 

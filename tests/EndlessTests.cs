@@ -50,6 +50,16 @@ public class EndlessTests
     }
 
     [Fact]
+    public void StartLevelsChosenInLevelSelectionShowOnTheHudFromTheStart()
+    {
+        HostGame.Start("MainMenu");
+        string screen = Play.Screen("click LevelSelection\nclick Max\npress Cancel\nclick Play\nwait 1");
+        Assert.Contains("scene: TestSelravex", screen);
+        Assert.Contains("bonus1Text: MAX", screen);
+        Assert.Contains("bonus7Text: MAX", screen);
+    }
+
+    [Fact]
     public void LevelUpOffersItemsAndThePickedOneChangesTheShip()
     {
         // The level score of the first level, as ten kills give it, during the countdown: the
@@ -149,8 +159,11 @@ public class EndlessTests
         Assert.Contains("Resume: Resume", screen);
         Assert.Contains("selected: Resume", screen);
         Assert.Contains("selected: Restart", Play.Screen(Push(-1)));
+        // While time stands still, each push moves one button, down to the last and back up.
+        Assert.Contains("selected: Quit", Play.Screen(Push(-1) + "\n" + Push(-1) + "\n" + Push(-1)));
+        Assert.Contains("selected: Resume", Play.Screen(Push(1) + "\n" + Push(1) + "\n" + Push(1)));
 
-        screen = Play.Screen("click Resume\nwait 0.5");
+        screen = Play.Screen("press Submit\nwait 0.5");
         Assert.Equal(1, Time.timeScale);
         Assert.DoesNotContain("Resume: Resume", screen);
         Assert.NotEqual(at, enemy.transform.position);

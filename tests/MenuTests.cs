@@ -76,6 +76,11 @@ public class MenuTests
         StartAt("Options", data);
         Assert.Contains("music: Menu at 0.50", Play.Screen(""));
         Assert.Equal(0.3f, PlayerPrefsManager.GetSFX());
+
+        // Muted, they stay muted in the next scenes of the launch.
+        Assert.Contains("music: Menu at 0.00", Play.Screen("slide Music 0\nslide Effects 0\npress Cancel"));
+        Assert.Contains("Music: 0.00", Play.Screen("click Options"));
+        Assert.Equal(0f, PlayerPrefsManager.GetSFX());
     }
 
     [Fact]

@@ -221,7 +221,7 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal bool done;
-        internal int kind;            // 0 next frame, 1 seconds, 2 end of frame, 3 async operation, 4 other coroutine
+        internal int kind;            // 0 next frame, 1 seconds, 2 end of frame, 3 async operation, 4 other coroutine, 5 real seconds
         internal double resumeAt;
         internal int stepFrame;
         internal object waitOn;
@@ -233,6 +233,13 @@ namespace UnityEngine
     {
         internal float seconds;
         public WaitForSeconds (float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>Waits in unscaled time, so it ends while Time.timeScale is 0.</summary>
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal float seconds;
+        public WaitForSecondsRealtime (float seconds) { this.seconds = seconds; }
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }

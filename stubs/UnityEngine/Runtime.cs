@@ -98,6 +98,8 @@ namespace UnityEngine
 
         public static int FrameCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
+        /// <summary>The frame at whose end the last scene was loaded.</summary>
+        public static int SceneLoadFrame { get; internal set; }
 
         /// <summary>Forgets everything: objects (marked destroyed, no OnDestroy), prefabs, scenes, input, time, coroutines.</summary>
         public static void Reset ()
@@ -390,6 +392,7 @@ namespace UnityEngine
             co.waitOn = y;
             co.kind = 0;
             if (y is WaitForSeconds w) { co.kind = 1; co.resumeAt = time + w.seconds - 1e-5; }
+            else if (y is WaitForSecondsRealtime r) { co.kind = 5; co.resumeAt = FrameCount / 60.0 + r.seconds - 1e-5; }
             else if (y is WaitForEndOfFrame) co.kind = 2;
             else if (y is AsyncOperation) co.kind = 3;
             else if (y is Coroutine) co.kind = 4;
@@ -409,6 +412,7 @@ namespace UnityEngine
                 else if (co.kind == 0) ready = co.stepFrame < FrameCount;
                 else if (co.kind == 1) ready = co.stepFrame < FrameCount && time >= co.resumeAt;
                 else if (co.kind == 3) ready = ((AsyncOperation)co.waitOn).isDone;
+                else if (co.kind == 5) ready = co.stepFrame < FrameCount && FrameCount / 60.0 >= co.resumeAt;
                 else if (co.kind == 4) ready = co.waitOn == null || ((Coroutine)co.waitOn).done;
                 else ready = false;
                 if (ready) Step(co);

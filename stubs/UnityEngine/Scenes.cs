@@ -83,6 +83,7 @@ namespace UnityEngine.SceneManagement
             }
             UI.Selectable.current = null;
             active = new Scene { name = e.name, buildIndex = e.index };
+            Engine.SceneLoadFrame = Engine.FrameCount;
             List<GameObject> built = new List<GameObject>();
             Engine.building = built;
             try
