@@ -37,6 +37,8 @@ public static class EndlessScene
         lm.unlockableItems = new List<Item>(ItemPrefabs.Upgrades);
         lm.passItemPool = new List<Item>(ItemPrefabs.Passes);
         GameParts.PlayArea();
+        // Between the waves, now and then an enemy of the first families.
+        GameParts.RandomGeneration(8, newFamilies[0]);
         GameParts.Ship();
         GameParts.Hud(lm);
     }

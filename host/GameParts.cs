@@ -128,6 +128,27 @@ public static class GameParts
     }
 
     /// <summary>
+    /// The endless mode's RandomGeneration: every spawnRate seconds one of the families comes on
+    /// its own, from one of five spots above the play area.
+    /// </summary>
+    public static void RandomGeneration(float spawnRate, string[] families)
+    {
+        GameObject go = new GameObject("RandomGeneration");
+        RandomGeneration random = go.AddComponent<RandomGeneration>();
+        random.positions = new Transform[5];
+        for (int i = 0; i < 5; i++)
+        {
+            random.positions[i] = Spot(go, "Spot" + i, -3 + 1.5f * i, 6.5f);
+        }
+        random.enemies = new Enemy[families.Length];
+        for (int i = 0; i < families.Length; i++)
+        {
+            random.enemies[i] = Enemy(families[i]);
+        }
+        random.spawnRate = spawnRate;
+    }
+
+    /// <summary>
     /// The ScoreKeeper that the ship keeps into GameOver when the run ends: the one a former run
     /// left is used again. Every level has one, the later story levels too (the ship comes along).
     /// </summary>

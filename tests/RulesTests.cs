@@ -25,6 +25,8 @@ public class RulesTests
     public void WaveEnemiesSpawnWithTheLifeAndScoreDDAGaveTheirPrefab()
     {
         HeldFireRun();
+        // The enemy RandomGeneration brings at the start is no wave's.
+        Object.Destroy(Object.FindObjectOfType<Enemy>().gameObject);
         // 50 % challenge: DDA raises the score of every enemy of the next wave.
         Ship.AddChallengeUp(5000);
         HostGame.Do("wait 3");
@@ -50,6 +52,34 @@ public class RulesTests
         Engine.Frame();
         Assert.Null(Object.FindObjectOfType<Asteroid>());
         Assert.Equal(10, Ship.GetCurrentScore());
+    }
+
+    /// <summary>
+    /// The ship flown onto an asteroid, and the frame they meet in.
+    /// </summary>
+    static void OntoAsteroid()
+    {
+        Vector3 at = new Vector3(2, -2, 0);
+        Object.Instantiate(GameParts.Asteroids[0], at, Quaternion.identity);
+        Ship.transform.position = at;
+        Engine.Frame();
+    }
+
+    [Fact]
+    public void AsteroidsTakeTheShieldThenBreakTheShipThenCostALife()
+    {
+        HeldFireRun();
+        int lives = Ship.lives;
+        OntoAsteroid();
+        Assert.False(Ship.IsShieldOn());
+        Assert.False(Ship.GetLastChance());
+        Assert.Null(Object.FindObjectOfType<Asteroid>());
+
+        OntoAsteroid();
+        Assert.True(Ship.GetLastChance());
+        HostGame.Do("wait 2.1");
+        OntoAsteroid();
+        Assert.Equal(lives - 1, Ship.lives);
     }
 
     [Fact]
