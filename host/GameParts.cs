@@ -780,6 +780,14 @@ public static class GameParts
         SphereCollider hull = go.AddComponent<SphereCollider>();
         hull.center = body;
         hull.radius = 0.6f;
+        // LevelManager.BossAppear brings a boss at the origin, 9 below where SpawnNextWave does: an
+        // older boss steps up there at once.
+        if (old)
+        {
+            Scroll lift = go.AddComponent<Scroll>();
+            lift.maxY = 1;
+            lift.speed = 9;
+        }
         Boss boss = go.AddComponent<Boss>();
         boss.sound = sound;
         boss.baseLife = 300;
@@ -818,7 +826,8 @@ public static class GameParts
         Field(script, "preparingTime", typeof(S) == typeof(Boss4) ? 1.99f : 1f);
         Field(script, "preparingMoveTime", 1f);
         Field(script, "shotsByBurst", new[] { 5, 4, 3, 3, 3, 3, 3 });
-        Field(script, "timeBetweenShots", new[] { 0.2f, 0.3f, 0.3f, 0.3f, 0.3f, 0.3f, 0.3f });
+        // BossZorg waits timeBetweenShots[1] - 1 after a one-second wait: it needs at least 1.
+        Field(script, "timeBetweenShots", new[] { 0.2f, typeof(S) == typeof(BossZorg) ? 1.3f : 0.3f, 0.3f, 0.3f, 0.3f, 0.3f, 0.3f });
         Field(script, "cooldown", new[] { 1.5f, 1.5f, 1.5f, 1.5f, 1.5f, 1.5f, 1.5f });
         Field(script, "moveCooldown", new[] { 2f, 2f, 2f, 2f, 2f, 2f });
         Field(script, "movementSpeeds", new[] { 0.1f, 0.03f, 0.03f, 0.03f });

@@ -514,7 +514,7 @@ public class LevelManager : MonoBehaviour {
 
         Debug.Log("Boss coming");
         int r = Random.Range(0, bossWave.Count);
-        if (currentBoss == null)
+        if (currentBoss == null && boss)
         {
             GameObject go = Instantiate(bossWave[r], Vector3.zero, Quaternion.identity);
             Boss b = go.GetComponent<Boss>();

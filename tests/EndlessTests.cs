@@ -136,6 +136,30 @@ public class EndlessTests
         Assert.Equal(credits.credits, PlayerPrefsManager.GetCredits());
     }
 
+    [Fact]
+    public void BossLevelReachedDuringALevelUpBringsABossInReach()
+    {
+        // The boss level comes while a level-up is pending: only BossAppear brings the boss, at the
+        // origin.
+        StartRun();
+        Ship.AddLevelScore(Ship.levelScoreStep * (Ship.bossEveryLevels - 1));
+        Engine.Frame();
+        Ship.AddLevelScore(Ship.levelScoreStep);
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<Boss>() != null, 15));
+        Boss boss = UnityEngine.Object.FindObjectOfType<Boss>();
+
+        Assert.True(Play.Until(() => boss == null, 30, () => Ship.transform.position = new Vector3(boss.transform.position.x, -3, 0)));
+        // The choices of the levels gained, picked as they come, then the waves again.
+        Assert.True(Play.Until(() => UnityEngine.Object.FindObjectOfType<EnemyWave>() != null, 30, () =>
+        {
+            if (Level.IsItemOnScreen())
+            {
+                Ship.transform.position = Level.item1Location.position;
+                Input.Press("Fire2");
+            }
+        }));
+    }
+
     /// <summary>
     /// One push of the stick, released long enough for the next one.
     /// </summary>
