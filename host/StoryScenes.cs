@@ -12,6 +12,9 @@ public static class StoryScenes
     // the final level meets the strongest of every family and the older Boss3.
     static readonly string[] families = { "Zorg", "Occam", "Veno", "Apex", "Lux", "Nox" };
 
+    // The item, wreck and boss waves end by their own rule only: a time that play never reaches.
+    const float never = float.MaxValue;
+
     // The wave prefabs of each level, index storyLevel (0 the tutorial), built once after each
     // engine reset: prefabs outlive scenes.
     static EnemyWave[][] levels = new EnemyWave[8][];
@@ -34,7 +37,8 @@ public static class StoryScenes
     }
 
     /// <summary>
-    /// The tutorial teaches the same steps without a boss; a death there loads TutoLose.
+    /// The tutorial teaches the same steps against level-three Zorg1 and the first boss, which can
+    /// destroy a ship that flies into everything; a death there loads TutoLose.
     /// </summary>
     public static void BuildTutorial()
     {
@@ -42,12 +46,12 @@ public static class StoryScenes
         lm.tuto = true;
         if (levels[0] == null || levels[0][0] == null)
         {
-            levels[0] = Waves("Tutorial", 0, new[] { GameParts.Enemy("Zorg1"), GameParts.Enemy("Zorg1"), GameParts.Enemy("Zorg1") }, new[] {
+            levels[0] = Waves("Tutorial", 0, new[] { Foe("Zorg1", 3), Foe("Zorg1", 3), Foe("Zorg1", 3) }, new[] {
                 "Welcome, pilot. Move with the stick: your guns fire on their own. Submit skips my talk.",
                 "Items make the ship stronger. Fly onto one and press Fire2 to equip it.",
                 "Without its shield a hit breaks the ship. Pick up its parts to repair it.",
                 "Your overcharge is full: Fire2 blasts everything around you, but breaks the ship and spends its bonus."
-            }, null);
+            }, GameParts.Bosses[0]);
         }
         lm.waves = levels[0];
     }
@@ -74,25 +78,40 @@ public static class StoryScenes
 
     /// <summary>
     /// Three of the level's family, or two Nox turrets (they stop and stay); the final level brings
-    /// the third of each family.
+    /// the third of each family. Their level rises through the chain: 1, 1, 2, 2, 3, 3, 3.
     /// </summary>
     static Enemy[] Foes(int storyLevel)
     {
+        int level = Mathf.Min((storyLevel + 1) / 2, 3);
         if (storyLevel > families.Length)
         {
             List<Enemy> all = new List<Enemy>();
             foreach (string family in families)
             {
-                all.Add(GameParts.Enemy(family + "3"));
+                all.Add(Foe(family + "3", level));
             }
             return all.ToArray();
         }
         string f = families[storyLevel - 1];
         if (f == "Nox")
         {
-            return new[] { GameParts.Enemy("Nox1"), GameParts.Enemy("Nox2") };
+            return new[] { Foe("Nox1", level), Foe("Nox2", level) };
         }
-        return new[] { GameParts.Enemy(f + "1"), GameParts.Enemy(f + "2"), GameParts.Enemy(f + "1") };
+        return new[] { Foe(f + "1", level), Foe(f + "2", level), Foe(f + "1", level) };
+    }
+
+    /// <summary>
+    /// A variant of the family's enemy prefab (a copy kept under a prefab of its own) with its level
+    /// flags preset, as an inspector would: story mode keeps them; the shared prefab, which DDA
+    /// changes, is left as it is.
+    /// </summary>
+    static Enemy Foe(string family, int level)
+    {
+        Enemy e = Object.Instantiate(GameParts.Enemy(family), Vector3.zero, Quaternion.identity, GameObject.CreatePrefab(family + "Level" + level).transform);
+        e.level1 = level >= 1;
+        e.level2 = level >= 2;
+        e.level3 = level >= 3;
+        return e;
     }
 
     /// <summary>
@@ -110,19 +129,19 @@ public static class StoryScenes
         attack.lockShoot = true;
         attack.lockOvercharge = true;
 
-        EnemyWave items = GameParts.Wave(name + "Items", 60);
+        EnemyWave items = GameParts.Wave(name + "Items", never);
         items.itemWave = true;
         List<Item> basics = ItemPrefabs.Basics;
         items.storyItems.Add(basics[2 * storyLevel % basics.Count]);
         items.storyItems.Add(basics[(2 * storyLevel + 1) % basics.Count]);
 
-        EnemyWave wreck = GameParts.Wave(name + "Destroy", 60);
+        EnemyWave wreck = GameParts.Wave(name + "Destroy", never);
         wreck.destroyWave = true;
 
         EnemyWave fight;
         if (boss != null)
         {
-            fight = GameParts.Wave(name + "Boss", 240, boss.GetComponent<Boss>());
+            fight = GameParts.Wave(name + "Boss", never, boss.GetComponent<Boss>());
             fight.bossWave = true;
             // The older bosses hang 5.5 below the spot and do not descend: theirs is raised.
             if (GameParts.OldBosses.Contains(boss))

@@ -1,5 +1,6 @@
 using System.Globalization;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -28,6 +29,25 @@ public class StoryTests
         PlayerController.player.lives = 0;
         PlayerController.player.Kill();
         PlayerController.player.Kill();
+    }
+
+    /// <summary>
+    /// The nearest foe (the boss too), else the item on offer, else a part of the broken ship.
+    /// </summary>
+    static Transform Target()
+    {
+        Vector3 ship = PlayerController.player.transform.position;
+        Transform nearest = null;
+        foreach (Enemy e in Object.FindObjectsOfType<Enemy>())
+        {
+            if (nearest == null || Vector3.Distance(e.transform.position, ship) < Vector3.Distance(nearest.position, ship))
+            {
+                nearest = e.transform;
+            }
+        }
+        Item[] items = Object.FindObjectsOfType<Item>();
+        MissingPart[] parts = Object.FindObjectsOfType<MissingPart>();
+        return nearest ?? (items.Length > 0 ? items[0].transform : parts.Length > 0 ? parts[0].transform : null);
     }
 
     static string Stick(float distance)
@@ -103,5 +123,24 @@ public class StoryTests
         Assert.Contains("pnjtext: Welcome, pilot.", Play.Screen("wait 2"));
         Die();
         Assert.Contains("scene: TutoLose", Play.Screen("wait 0.1"));
+    }
+
+    [Fact]
+    public void TutorialFlownIntoEveryFoeIsLostAndTutoLoseRetriesOrGoesToTheMenu()
+    {
+        HostGame.Start("Tutorial");
+        // Texts skipped, the item and the parts taken, and otherwise straight into the nearest foe
+        // and the shots on the way.
+        for (int frame = 0; frame < 7200 && SceneManager.GetActiveScene().name == "Tutorial"; frame++)
+        {
+            Transform target = Target();
+            Vector3 d = target == null ? Vector3.zero : target.position - PlayerController.player.transform.position;
+            bool onItem = target != null && target.GetComponent<Item>() != null && d.magnitude < 0.1f;
+            HostGame.Do("axis Horizontal " + Stick(d.x) + "\naxis Vertical " + Stick(d.y) + (onItem ? "\npress Fire2" : "\npress Submit"));
+        }
+        Assert.Contains("scene: TutoLose", Play.Screen(""));
+        Assert.Contains("scene: Tutorial", Play.Screen("click Retry\nwait 0.1"));
+        Die();
+        Assert.Contains("scene: MainMenu", Play.Screen("wait 0.1\nclick Menu\nwait 0.1"));
     }
 }
