@@ -117,7 +117,7 @@ public static class StoryScenes
     /// <summary>
     /// A level's waves: the pilot talks while the guns and the overcharge are held, the first
     /// enemies free them; then two items to choose from, the ship broken until it is repaired, a
-    /// full overcharge and the boss (with no boss a last attack), and the end. Each line of lines
+    /// full overcharge and the boss, and the end. Each line of lines
     /// comes before its step.
     /// </summary>
     static EnemyWave[] Waves(string name, int storyLevel, Enemy[] foes, string[] lines, GameObject boss)
@@ -138,20 +138,12 @@ public static class StoryScenes
         EnemyWave wreck = GameParts.Wave(name + "Destroy", never);
         wreck.destroyWave = true;
 
-        EnemyWave fight;
-        if (boss != null)
+        EnemyWave fight = GameParts.Wave(name + "Boss", never, boss.GetComponent<Boss>());
+        fight.bossWave = true;
+        // The older bosses hang 5.5 below the spot and do not descend: theirs is raised.
+        if (GameParts.OldBosses.Contains(boss))
         {
-            fight = GameParts.Wave(name + "Boss", never, boss.GetComponent<Boss>());
-            fight.bossWave = true;
-            // The older bosses hang 5.5 below the spot and do not descend: theirs is raised.
-            if (GameParts.OldBosses.Contains(boss))
-            {
-                fight.enemies[0].transform.localPosition = new Vector3(0, 1.5f, 0);
-            }
-        }
-        else
-        {
-            fight = GameParts.Wave(name + "Last", 8, foes);
+            fight.enemies[0].transform.localPosition = new Vector3(0, 1.5f, 0);
         }
         EnemyWave charge = Text(name + "Warning", lines[3]);
         charge.chargeMax = true;
