@@ -1010,12 +1010,13 @@ public class UIManager : MonoBehaviour {
 
 		if(lm.GetPause())
 		{
-			// The first button is selected only when the panel first opens; the panel is closed
-			// every frame while the game is not paused.
+			// The first button is selected, and the stick starts from it, only when the panel first
+			// opens; the panel is closed every frame while the game is not paused.
 			if(!pausePanel.activeInHierarchy)
 			{
 				pausePanel.SetActive(true);
 				pauseButtons[0].Select();
+				pauseSelected = 0;
 			}
 			Cursor.visible = true;
 			// canInteract gates input so that a held direction moves the selection once every 0.1

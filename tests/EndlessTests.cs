@@ -186,6 +186,10 @@ public class EndlessTests
         // While time stands still, each push moves one button, down to the last and back up.
         Assert.Contains("selected: Quit", Play.Screen(Push(-1) + "\n" + Push(-1) + "\n" + Push(-1)));
         Assert.Contains("selected: Resume", Play.Screen(Push(1) + "\n" + Push(1) + "\n" + Push(1)));
+        // A pause closed and opened again starts from Resume, whatever the last one chose.
+        Play.Screen(Push(-1) + "\npress Pause\nwait 1");
+        Assert.Contains("selected: Restart", Play.Screen("press Pause\n" + Push(-1)));
+        Play.Screen(Push(1));
 
         screen = Play.Screen("press Submit\nwait 0.5");
         Assert.Equal(1, Time.timeScale);
