@@ -29,8 +29,9 @@ public class Apex2Bullet : Projectile
         {
             timeCount += Time.deltaTime * period;
             // The straight path is tracked separately from the weave, so the sine offset never
-            // builds up.
-            initialPos += transform.right *  speed;
+            // builds up. speed is its step in one frame at 60 fps, scaled by deltaTime like the
+            // phase so the weave keeps its shape at any frame rate.
+            initialPos += transform.right *  speed * Time.deltaTime * 60;
             if (!left)
             {
                 transform.position = initialPos + transform.up * Mathf.Sin(timeCount);

@@ -117,12 +117,12 @@ public class Apex3 : Projectile
     }
 
     /// <summary>
-    /// Destroying this object while on level three unlocks the Steam achievement, checked first so
-    /// an unlocked one is not triggered again.
+    /// Killing the enemy (its life brought to 0) while on level three unlocks the Steam achievement,
+    /// checked first so an unlocked one is not triggered again. A scene unload leaves life above 0.
     /// </summary>
     private void OnDestroy()
     {
-        if(enemy.GetLevelThree() &&! Client.Instance.Achievements.Find("ACHIEVEMENT_APEX").State)
+        if(enemy.GetLevelThree() && enemy.GetLife() <= 0 &&! Client.Instance.Achievements.Find("ACHIEVEMENT_APEX").State)
         {
             Client.Instance.Achievements.Trigger("ACHIEVEMENT_APEX", true);
         }

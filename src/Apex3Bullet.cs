@@ -26,7 +26,9 @@ public class Apex3Bullet : Projectile
         if (Time.deltaTime > 0)
         {
             timeCount += Time.deltaTime * period;
-            initialPos += transform.right * speed;
+            // speed is the step of one frame at 60 fps; scaled by deltaTime like the phase, the
+            // weave keeps its shape at any frame rate.
+            initialPos += transform.right * speed * Time.deltaTime * 60;
             if (!left)
             {
                 transform.position = initialPos + transform.up * Mathf.Sin(timeCount) /1.5f;

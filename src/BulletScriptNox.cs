@@ -340,9 +340,9 @@ public class Nox3 : Nox
 
     private void OnDestroy()
     {
-        // Grants the Nox achievement when a level three Nox3 is destroyed, only if it is not
-        // already unlocked.
-        if (enemy.GetLevelThree() && Facepunch.Steamworks.Client.Instance.Achievements.Find("ACHIEVEMENT_NOX").State == false)
+        // Grants the Nox achievement when a level three Nox3 is killed (life brought to 0, which a
+        // scene unload does not do), only if it is not already unlocked.
+        if (enemy.GetLevelThree() && enemy.GetLife() <= 0 && Facepunch.Steamworks.Client.Instance.Achievements.Find("ACHIEVEMENT_NOX").State == false)
         {
             Facepunch.Steamworks.Client.Instance.Achievements.Trigger("ACHIEVEMENT_NOX", true);
         }

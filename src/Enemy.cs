@@ -53,8 +53,7 @@ public class Enemy : MonoBehaviour {
     public Material textNormal;
 
     /// <summary>
-    /// Seconds left before ExplosiveDamage can hurt this enemy again; it only counts down while
-    /// ExplosiveDamage keeps being called.
+    /// The time (Time.time) from which ExplosiveDamage can hurt this enemy again.
     /// </summary>
     private float explosiveInvulnerability;
 
@@ -215,11 +214,10 @@ public class Enemy : MonoBehaviour {
             }
             life -= d;
 
-            if (life <= 0)
+            if (life <= 0 && !scoreGiven)
             {
-                // scoreGiven guards the payout, but it is only set inside the combo branch below.
-                // While the combo is locked it stays false, so a second lethal hit in the same
-                // frame pays again.
+                // scoreGiven is set by the first lethal hit, even while the combo is locked, so a
+                // second lethal hit in the same frame neither pays nor kills again.
                 if (!scoreGiven)
                 {
                     PlayerController.player.AddLevelScore(levelScore);
@@ -230,11 +228,11 @@ public class Enemy : MonoBehaviour {
                 
                 if (!PlayerController.player.GetComboLocked() && !scoreGiven)
                 {
-                    scoreGiven = true;
                     PlayerController.player.AddCombos(1);
                 }
+                scoreGiven = true;
                 // Kill destroys the object at the end of the frame, so further hits this frame
-                // still reach this method.
+                // still reach this method; scoreGiven keeps them out of this branch.
                 Kill();
             }
             else
@@ -265,14 +263,14 @@ public class Enemy : MonoBehaviour {
     }
 
     /// <summary>
-    /// Explosions overlap for many frames. After a hit, 0.1 s of immunity is counted down by later
-    /// calls, so one blast cannot deal damage every frame.
+    /// Explosions overlap for many frames. After a hit, the enemy is immune for 0.1 s of game time,
+    /// so one blast cannot deal damage every frame.
     /// </summary>
     public void ExplosiveDamage(float d)
     {
         if (!shielded)
         {
-            if (explosiveInvulnerability <= 0)
+            if (Time.time >= explosiveInvulnerability)
             {
                 PlayerController.player.MaintainCombo();
                 if (d < 1)
@@ -280,9 +278,9 @@ public class Enemy : MonoBehaviour {
                     d = 1;
                 }
                 life -= d;
-                explosiveInvulnerability = 0.1f;
+                explosiveInvulnerability = Time.time + 0.1f;
 
-                if (life <= 0)
+                if (life <= 0 && !scoreGiven)
                 {
                     if (!scoreGiven)
                     {
@@ -294,9 +292,9 @@ public class Enemy : MonoBehaviour {
                     
                     if (!PlayerController.player.GetComboLocked() && !scoreGiven)
                     {
-                        scoreGiven = true;
                         PlayerController.player.AddCombos(1);
                     }
+                    scoreGiven = true;
                     
                     Kill();
                 }
@@ -304,12 +302,6 @@ public class Enemy : MonoBehaviour {
                 {
                     StartCoroutine(TakeDamage(0.05f));
                 }
-            }
-            else
-            {
-                // Decreases only on calls that land during immunity; without further explosive
-                // contact the timer does not run.
-                explosiveInvulnerability -= Time.deltaTime;
             }
         }
     }
@@ -329,7 +321,7 @@ public class Enemy : MonoBehaviour {
             }
             life -= (d / 3);
 
-            if (life <= 0)
+            if (life <= 0 && !scoreGiven)
             {
                 if (!scoreGiven)
                 {
@@ -341,9 +333,9 @@ public class Enemy : MonoBehaviour {
                 
                 if (!PlayerController.player.GetComboLocked() && !scoreGiven)
                 {
-                    scoreGiven = true;
                     PlayerController.player.AddCombos(1);
                 }
+                scoreGiven = true;
                 Kill();
             }
             else

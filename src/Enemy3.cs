@@ -97,14 +97,14 @@ public class Enemy3 : Enemy {
     }
 
     /// <summary>
-    /// Level 1 aims only once, at the moment it stops, because Update never rotates it. It requires
-    /// a live player here.
+    /// Level 1 aims only once, at the moment it stops, because Update never rotates it; without a
+    /// live player it keeps its heading. Either way the spawner starts shooting.
     /// </summary>
     public IEnumerator StopMouvement()
     {
         yield return new WaitForSeconds(immobilizationTime);
         speed = 0f;
-        if(nl == NoxLevel.level1)
+        if(nl == NoxLevel.level1 && PlayerController.player != null)
         {
             spawner.transform.LookAt(PlayerController.player.transform);
             spawner.transform.Rotate(0, -90, -90);

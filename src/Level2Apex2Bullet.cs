@@ -29,9 +29,9 @@ public class Level2Apex2Bullet : Projectile
             // period scales how fast the phase advances. For example, a period of π gives one full
             // swing every 2 s.
             timeCount = timeCount + Time.deltaTime * period;
-            // The wave is centred on a base point that advances per frame, so the offset never
-            // accumulates.
-            initialPos += transform.right * speed;
+            // The wave is centred on a base point that advances by speed per 1/60 s, so the offset
+            // never accumulates and the wave keeps its shape at any frame rate.
+            initialPos += transform.right * speed * Time.deltaTime * 60;
             if (!left)
                 transform.position = initialPos + transform.up * (Mathf.Sin(timeCount) * 2.5f);
             else

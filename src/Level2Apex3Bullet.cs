@@ -25,9 +25,9 @@ public class Level2Apex3Bullet : Projectile
         if (Time.deltaTime > 0)
         {
             // The phase advances with time multiplied by period. The base point advances by speed
-            // each frame.
+            // per 1/60 s, so the wave keeps its shape at any frame rate.
             timeCount = timeCount + Time.deltaTime * period;
-            initialPos += transform.right * speed;
+            initialPos += transform.right * speed * Time.deltaTime * 60;
             if (!left)
                 transform.position = initialPos + transform.up * (Mathf.Sin(timeCount) / (1.5f))  * 2.5f;
             else

@@ -331,9 +331,9 @@ public class Lux3: Projectile
 
     private void OnDestroy()
     {
-        // Grants the Lux achievement when a level three Lux is destroyed, only if it is not
-        // already unlocked.
-        if(enemy.GetLevelThree() && Facepunch.Steamworks.Client.Instance.Achievements.Find("ACHIEVEMENT_LUX").State==false)
+        // Grants the Lux achievement when a level three Lux is killed (life brought to 0, which a
+        // scene unload does not do), only if it is not already unlocked.
+        if(enemy.GetLevelThree() && enemy.GetLife() <= 0 && Facepunch.Steamworks.Client.Instance.Achievements.Find("ACHIEVEMENT_LUX").State==false)
         {
             Facepunch.Steamworks.Client.Instance.Achievements.Trigger("ACHIEVEMENT_LUX", true);
         }

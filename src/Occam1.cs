@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Occam enemy. At level one it turns toward the player, at level two it can explode when
-/// destroyed, and at level three it spawns a child that fires upward.
+/// killed, and at level three it spawns a child that fires upward.
 /// </summary>
 public class Occam1 : Projectile
 {
@@ -94,7 +94,7 @@ public class Occam1 : Projectile
 
     private void OnDestroy()
     {
-        if (enemy.GetLevelTwo() && level2CanExplode)
+        if (enemy.GetLevelTwo() && level2CanExplode && enemy.GetLife() <= 0)
         {
             Instantiate(level2Explosion, enemy.transform.position, Quaternion.identity);
         }

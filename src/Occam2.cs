@@ -108,7 +108,7 @@ public class Occam2 : Projectile
 
     private void OnDestroy()
     {
-        if (enemy.GetLevelTwo() && level2CanExplode)
+        if (enemy.GetLevelTwo() && level2CanExplode && enemy.GetLife() <= 0)
         {
             Instantiate(level2Explosion, enemy.transform.position, Quaternion.identity);
         }

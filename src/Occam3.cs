@@ -102,14 +102,14 @@ public class Occam3 : Projectile
 
     private void OnDestroy()
     {
-        if (enemy.GetLevelTwo() && level2CanExplode)
+        if (enemy.GetLevelTwo() && level2CanExplode && enemy.GetLife() <= 0)
         {
             Instantiate(level2Explosion, enemy.transform.position, Quaternion.identity);
         }
 
-        // Triggering is skipped when the achievement is already unlocked, so no repeat unlock is
-        // sent.
-        if (enemy.GetLevelThree() && !Client.Instance.Achievements.Find("ACHIEVEMENT_OCCAM").State)
+        // Only a kill brings life to 0, not a scene unload. Triggering is skipped when the
+        // achievement is already unlocked, so no repeat unlock is sent.
+        if (enemy.GetLevelThree() && enemy.GetLife() <= 0 && !Client.Instance.Achievements.Find("ACHIEVEMENT_OCCAM").State)
             Client.Instance.Achievements.Trigger("ACHIEVEMENT_OCCAM", true);
     }
 }

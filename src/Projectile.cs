@@ -82,7 +82,7 @@ public class Projectile : MonoBehaviour
                         }
                     }
                 }
-            }else if(tag != "Player") {
+            }else if(other.gameObject.tag != "Player") {
                 //Trigger mur
                 BulletExplosion();
                 Destroy(gameObject);
@@ -124,7 +124,7 @@ public class Projectile : MonoBehaviour
                         }
                     }
                 }
-            }else if(tag != "Player") {
+            }else if(other.gameObject.tag != "Player") {
                 BulletExplosion();
                 Destroy(gameObject);
             }
@@ -180,7 +180,7 @@ public class Projectile : MonoBehaviour
                         }
                     }
                 }
-            }else if(tag != "Enemy" && tag != "IEnemyProj") {
+            }else if(other.gameObject.tag != "Enemy" && tag != "IEnemyProj") {
                 BulletExplosion();
                 Destroy(gameObject);
             }
@@ -213,7 +213,7 @@ public class Projectile : MonoBehaviour
                         PlayerController.player.Kill();
                     }
                 }
-            }else if(tag != "Enemy") {
+            }else if(other.gameObject.tag != "Enemy") {
                 BulletExplosion();
             }
         }

@@ -18,7 +18,7 @@ public class RocketExplosion : MonoBehaviour
 
     void OnTriggerEnter (Collider other)
 	{
-        if (other.gameObject.tag == "Enemy" || other.gameObject.tag == "Asteroid")
+        if (other.gameObject.tag == "Enemy" || other.gameObject.tag == "Asteroid" || other.gameObject.tag == "Boss")
         {
             if (other.gameObject.tag == "Asteroid")
             {

@@ -100,9 +100,10 @@ public class Zorg3 : Projectile
 
     void OnDestroy()
     {
-        if (enemy.GetLevelThree())
+        if (enemy.GetLevelThree() && enemy.GetLife() <= 0)
         {
-            // The Zorg achievement is triggered only if it is not already unlocked.
+            // Only a kill brings life to 0, not a scene unload. The Zorg achievement is triggered
+            // only if it is not already unlocked.
             if(!Client.Instance.Achievements.Find("ACHIEVEMENT_ZORG").State)
             {
                 Client.Instance.Achievements.Trigger("ACHIEVEMENT_ZORG", true);

@@ -54,6 +54,99 @@ public class RulesTests
         Assert.Equal(10, Ship.GetCurrentScore());
     }
 
+    [Fact]
+    public void TwoLethalShotsInOneFrameKillAndPayOnce()
+    {
+        // During the countdown the combo is locked.
+        HeldFireRun();
+        Assert.True(Ship.GetComboLocked());
+        Vector3 at = new Vector3(3, 1, 0);
+        Enemy e = Object.Instantiate(GameParts.Enemy("Kamikaze"), at, Quaternion.identity);
+        Engine.Frame();
+        e.SetLife(1);
+        Object.Instantiate(Ship.shot, at, Quaternion.identity);
+        Object.Instantiate(Ship.shot, at, Quaternion.identity);
+        Engine.Frame();
+        Assert.Null(Object.FindObjectOfType<Enemy2>());
+        Assert.Equal(1, PlayerPrefsManager.GetEnemyKilled());
+        Assert.Equal(e.GetScore(), Ship.GetCurrentScore());
+    }
+
+    [Fact]
+    public void EachRocketBlastHurtsEnemiesAndBosses()
+    {
+        HeldFireRun();
+        Enemy e = Object.Instantiate(GameParts.Enemy("Zorg1"), new Vector3(3, 1, 0), Quaternion.identity);
+        Enemy boss = Object.Instantiate(GameParts.Bosses[0], new Vector3(-2, 2, 0), Quaternion.identity).GetComponent<Enemy>();
+        Engine.Frame();
+        e.SetLife(100);
+        boss.SetLife(100);
+        // Two blasts on the enemy a second apart, one on the boss.
+        Object.Instantiate(Ship.rocket.explosion, e.transform.position, Quaternion.identity);
+        Object.Instantiate(Ship.rocket.explosion, boss.transform.position, Quaternion.identity);
+        HostGame.Do("wait 1");
+        Assert.True(e.GetLife() < 100);
+        Assert.True(boss.GetLife() < 100);
+        float life = e.GetLife();
+        Object.Instantiate(Ship.rocket.explosion, e.transform.position, Quaternion.identity);
+        Engine.Frame();
+        Engine.Frame();
+        Assert.True(e.GetLife() < life);
+    }
+
+    [Fact]
+    public void LevelThreeEnemiesUnlockTheirAchievementWhenKilledNotWhenTheSceneCloses()
+    {
+        string[] families = { "Apex3", "Occam3", "Lux3", "Zorg3" };
+        string[] achievements = { "ACHIEVEMENT_APEX", "ACHIEVEMENT_OCCAM", "ACHIEVEMENT_LUX", "ACHIEVEMENT_ZORG" };
+        for (int kill = 0; kill < 2; kill++)
+        {
+            // 100 % challenge: the enemies come at level three.
+            HeldFireRun();
+            Ship.AddChallengeUp(10000);
+            Enemy[] spawned = new Enemy[families.Length];
+            for (int i = 0; i < families.Length; i++)
+            {
+                spawned[i] = Object.Instantiate(GameParts.Enemy(families[i]), new Vector3(-3 + 2 * i, 2, 0), Quaternion.identity);
+            }
+            Engine.Frame();
+            for (int i = 0; i < families.Length; i++)
+            {
+                Assert.True(spawned[i].GetLevelThree());
+                if (kill == 1)
+                {
+                    spawned[i].Damage(spawned[i].GetLife());
+                }
+            }
+            HostGame.Do("wait 0.1\npress Pause\nclick Menu\nwait 0.1");
+            foreach (string a in achievements)
+            {
+                Assert.Equal(kill == 1, Facepunch.Steamworks.Client.Instance.Achievements.Find(a).State);
+            }
+        }
+    }
+
+    [Fact]
+    public void WeavingShotsKeepTheirPathWhenFramesAreShorter()
+    {
+        HeldFireRun();
+        Projectile shot = GameParts.Enemy("Apex3").GetComponentInChildren<Apex3>().shot;
+        Vector3 start = new Vector3(-3, 0, 0);
+        Vector3[] end = new Vector3[2];
+        // One second of game time at 60 frames a second, then at 120 (half the time a frame).
+        for (int halves = 1; halves <= 2; halves++)
+        {
+            Time.timeScale = 1f / halves;
+            Projectile p = Object.Instantiate(shot, start, Quaternion.identity);
+            for (int i = 0; i < 60 * halves; i++)
+            {
+                Engine.Frame();
+            }
+            end[halves - 1] = p.transform.position;
+        }
+        Assert.True((end[0] - end[1]).magnitude < 0.01f);
+    }
+
     /// <summary>
     /// The ship flown onto an asteroid, and the frame they meet in.
     /// </summary>

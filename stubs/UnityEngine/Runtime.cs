@@ -13,6 +13,8 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; } = 1f / 60f;
+        /// <summary>Scaled game time since the start, at the beginning of this frame.</summary>
+        public static float time { get { return (float)Engine.time; } }
     }
 
     public static class Debug
