@@ -3,7 +3,7 @@ using UnityEngine;
 public class CreditsMultiplier : Item {
 	public float multiplier;
 	public override void Equip(){
-		PlayerPrefsManager.SetCreditsMultiplier (1.5f);
+		PlayerPrefsManager.SetCreditsMultiplier (multiplier);
 		// Looks up the pool entry holding this component and passes it to ExhaustItem.
 		int i = 0;
 		foreach (Item items in lm.itemPool) {

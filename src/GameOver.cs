@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,7 +38,7 @@ public class GameOver : MonoBehaviour {
     public bool canClick;
     float canClickTimer;
 
-    void Start()
+    IEnumerator Start()
     {
         canClickTimer = 0.0f;
 
@@ -61,10 +62,10 @@ public class GameOver : MonoBehaviour {
         }
 
         // Integer division drops the remainder first. For example, a score of 1,299 gives 6 before
-        // the multiplier. The text shows the unmultiplied count.
+        // the multiplier.
         int credits = (int)((finalScore / 200) * PlayerPrefsManager.GetCreditsMultiplier());
         PlayerPrefsManager.GainCredits(credits);
-        creditsText.text = "Your run awards you " + (finalScore / 200).ToString("n0") + " credits. You have a total of " + PlayerPrefsManager.GetCredits().ToString("n0") + " credits.";
+        creditsText.text = "Your run awards you " + credits.ToString("n0") + " credits. You have a total of " + PlayerPrefsManager.GetCredits().ToString("n0") + " credits.";
 
         // Steamwork
 
@@ -99,18 +100,18 @@ public class GameOver : MonoBehaviour {
         // could take a while until it's usable
 
         var sw = System.Diagnostics.Stopwatch.StartNew();
-        // Blocks the main thread, polling Steam every 300 ms for up to 10 s, and throws past that,
-        // leaving the rest of Start undone.
+        // Polls Steam every 300 ms for up to 10 s while the screen keeps running; past that it
+        // goes on with the board as it is, so the achievements are still checked.
         while (!board.IsValid)
         {
-            System.Threading.Thread.Sleep(300);
+            yield return new WaitForSecondsRealtime(0.3f);
 
             Client.Instance.Update();
 
             // Something has gone really wrong!
             if (sw.Elapsed.TotalSeconds > 10)
             {
-                throw new System.Exception("board.IsValid took too long");
+                break;
             }
         }
 

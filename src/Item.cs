@@ -19,6 +19,7 @@ public class Item : MonoBehaviour {
 	protected UIManager ui;
 	protected LevelManager lm;
 	protected bool repaired;
+	bool playerNear;
 
 	// Use this for initialization
 	void Start () {
@@ -31,6 +32,15 @@ public class Item : MonoBehaviour {
 		// Kept across scene loads, so the cached ui can point at an old scene until ResetUI
 		// replaces it.
 		DontDestroyOnLoad (gameObject);
+	}
+
+	// The press is read once a frame: physics can step zero or several times in one.
+	void Update () {
+		// Equip runs on the frame Fire2 is pressed while a Player-tagged collider overlaps, unless
+		// the game is paused.
+		if (playerNear && !lm.GetPause () && Input.GetButtonDown ("Fire2")) {
+			Equip ();
+		}
 	}
 
 	public virtual void Equip(){
@@ -53,10 +63,7 @@ public class Item : MonoBehaviour {
 		if (other.gameObject.tag == "Player") {
 			AButton.SetActive (true);
 			tm.text = inGameDescription;
-			// Equip runs on the frame Fire2 is pressed while a Player-tagged collider overlaps.
-			if(Input.GetButtonDown("Fire2")){
-				Equip ();
-			}
+			playerNear = true;
 		}
 	}
 
@@ -64,6 +71,9 @@ public class Item : MonoBehaviour {
 		// Clears the prompt when any collider leaves, not only the player.
 		AButton.SetActive (false);
 		tm.text = string.Empty;
+		if (other.gameObject.tag == "Player") {
+			playerNear = false;
+		}
 	}
 
 	public void Destruction () {

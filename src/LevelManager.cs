@@ -247,7 +247,7 @@ public class LevelManager : MonoBehaviour {
     /// </summary>
     public void DDA(EnemyWave w) {
         // The modifier is a fraction: a challenge modifier of 50 gives 0.5, and one of 0 gives 0,
-        // which leaves life and score at their base values.
+        // which leaves life at its tier's value and score at its base value.
         float modifier = player.GetCurrentChallengeModifier() / 100f;
         // The tier thresholds are compared against 100 plus the modifier, the same value
         // GetDifficicultyScore returns. A modifier of 50 gives 150, so any tier whose ScoreNeeded
@@ -299,9 +299,9 @@ public class LevelManager : MonoBehaviour {
                 else {
                     tmp.SetLife(tmp.baseLife);
                 }
-                // With baseLife 100 and a modifier of 0.5 this gives 100 + (int)(50 / 1.8) = 127.
-                // The cast truncates, so small bonuses round down to 0.
-                tmp.SetLife(tmp.baseLife + (int)((tmp.baseLife * modifier) / 1.8));
+                // The tier's life is raised: with a life of 100 and a modifier of 0.5 this gives
+                // 100 + (int)(50 / 1.8) = 127. The cast truncates, so small bonuses round down to 0.
+                tmp.SetLife(tmp.GetLife() + (int)((tmp.GetLife() * modifier) / 1.8));
                 // With baseScore 10 and a modifier of 0.5 this gives 10 + 5 = 15 points.
                 tmp.SetScore(tmp.baseScore + (int)(tmp.baseScore * modifier));
             }
@@ -879,9 +879,7 @@ public class LevelManager : MonoBehaviour {
                         Debug.Log("Laser is at : " + tmpInt);
                     }
                 }
-                // In the laser case only the first two slots are checked for the excluded weapon
-                // inside this loop.
-                while (item1Ind == tmpInt || item2Ind == tmpInt) {
+                while (item1Ind == tmpInt || item2Ind == tmpInt || item4Ind == tmpInt || item5Ind == tmpInt) {
                     if (item1Ind == tmpInt) {
                         item1Ind = Random.Range(0, itemPool.Count);
                     }

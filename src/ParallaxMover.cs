@@ -10,9 +10,8 @@ public class ParallaxMover : MonoBehaviour
 
     private void Update()
     {
-        // Skipped while paused (deltaTime 0). The step is per frame, not per second, so scroll
-        // speed depends on frame rate.
+        // Skipped while paused (deltaTime 0). The step is per second: 0.01 a frame at 60 fps.
         if (Time.deltaTime > 0f)
-            transform.position += Vector3.down * speed * 0.01f;
+            transform.position += Vector3.down * speed * 0.6f * Time.deltaTime;
     }
 }

@@ -24,13 +24,12 @@ public class PassiveShopLock : MonoBehaviour
     {
         int index = shop.GetPassiveID() + modif;
 
-        // Wraps around the list: below 0 goes to the last item. The upper check uses >, so an
-        // index equal to the count is kept as it is.
+        // Wraps around the list: below 0 goes to the last item, past the last to 0.
         if(index < 0)
         {
             index = shop.GetPassiveUnlockablesCount() - 1;
         }
-        if(index > shop.GetPassiveUnlockablesCount())
+        if(index >= shop.GetPassiveUnlockablesCount())
         {
             index = 0;
         }

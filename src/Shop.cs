@@ -52,6 +52,7 @@ public class Shop : MonoBehaviour
 
     private AudioManagement am;
     private bool soundPlayed;
+    private bool creditsSoundPlayed;
 
     /// <summary>
     /// 0 is upgrades, 1 is passive perks, 2 is skins. Each value matches the frame of the same
@@ -75,6 +76,7 @@ public class Shop : MonoBehaviour
 
         am = FindObjectOfType<AudioManagement>();
         soundPlayed = false;
+        creditsSoundPlayed = false;
 
         shopState = 0;
 
@@ -123,18 +125,18 @@ public class Shop : MonoBehaviour
         if (cheatTimer >= 5.0f && !soundPlayed)
         {
             am.Play("Clic");
-            // Only the upgrade carousel is redrawn, even when another tab is open.
+            // The open tab is redrawn from its start.
             PlayerPrefsManager.UnlockEverything();
-            DisplayShop();
+            SwitchShop();
             soundPlayed = true;
         }
 
-        if (cheatCreditsTimer >= 5.0f && !soundPlayed)
+        if (cheatCreditsTimer >= 5.0f && !creditsSoundPlayed)
         {
             am.Play("Clic");
             PlayerPrefsManager.GainCredits(10000000);
-            DisplayShop();
-            soundPlayed = true;
+            SwitchShop();
+            creditsSoundPlayed = true;
         }
         // END OF CHEATINOONO
 

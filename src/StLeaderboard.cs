@@ -38,7 +38,7 @@ public class StLeaderboard : MonoBehaviour
 
 
 
-    private void Start()
+    private IEnumerator Start()
     {
         frames[0].SetActive(true);
         frames[1].SetActive(false);
@@ -51,15 +51,15 @@ public class StLeaderboard : MonoBehaviour
 
         //Keep updating steam until the leaderboard is fetched.
         var sw = System.Diagnostics.Stopwatch.StartNew();
-        // Blocks the main thread, pumping Steam every 300 ms, and throws after 15 seconds if the
-        // board never becomes valid.
+        // Pumps Steam every 300 ms while the screen keeps running, and goes on after 15 seconds if
+        // the board never becomes valid.
         while (!leaderboard.IsValid)
         {
-            System.Threading.Thread.Sleep(300);
+            yield return new WaitForSecondsRealtime(0.3f);
             Client.Instance.Update();
 
             if (sw.Elapsed.TotalSeconds > 15)
-                throw new System.Exception("board.IsValid took too long");
+                break;
         }
 
         for (int i = 0; i < namesTmp.Length; i++)

@@ -101,6 +101,7 @@ public class UIManager : MonoBehaviour {
 	private string str;
 
 	private bool overchargeBlink;
+	private Coroutine overchargeBlinkRoutine;
 
 	public GameObject noBonusIcon;
 	public GameObject noBulletIcon;
@@ -465,6 +466,7 @@ public class UIManager : MonoBehaviour {
 		{
 			currentLevel = PlayerController.player.GetCurrentBonusLevel();
 			currentBonus3Text.text = currentLevel.ToString();
+			currentBonus3Text.color = Color.white;
 		}
 		else
 		{
@@ -482,8 +484,7 @@ public class UIManager : MonoBehaviour {
 			bonus3Text.text = levelInFile.ToString();
 		}
 
-		// A current level of 5 overrides the number written above with "MAX". The cyan colour is
-		// never set back to white in these methods, so it stays after the level drops.
+		// A current level of 5 overrides the number written above with "MAX" in cyan.
 		if(currentLevel == 5)
 		{
 			currentBonus3Text.text = "MAX";
@@ -549,6 +550,7 @@ public class UIManager : MonoBehaviour {
 		{
 			currentLevel = PlayerController.player.GetCurrentBonusLevel();
 			currentBonus4Text.text = currentLevel.ToString();
+			currentBonus4Text.color = Color.white;
 		}
 		else
 		{
@@ -626,6 +628,7 @@ public class UIManager : MonoBehaviour {
 		{
 			currentLevel = PlayerController.player.GetCurrentBonusLevel();
 			currentBonus2Text.text = currentLevel.ToString();
+			currentBonus2Text.color = Color.white;
 		}
 		else
 		{
@@ -703,6 +706,7 @@ public class UIManager : MonoBehaviour {
 		{
 			currentLevel = PlayerController.player.GetCurrentBonusLevel();
 			currentBonus1Text.text = currentLevel.ToString();
+			currentBonus1Text.color = Color.white;
 		}
 		else
 		{
@@ -781,6 +785,7 @@ public class UIManager : MonoBehaviour {
 		{
 			currentLevel = PlayerController.player.GetCurrentBonusLevel();
 			currentBonus5Text.text = currentLevel.ToString();
+			currentBonus5Text.color = Color.white;
 		}
 		else
 		{
@@ -858,6 +863,7 @@ public class UIManager : MonoBehaviour {
 		{
 			currentLevel = PlayerController.player.GetCurrentBonusLevel();
 			currentBonus6Text.text = currentLevel.ToString();
+			currentBonus6Text.color = Color.white;
 		}
 		else
 		{
@@ -935,6 +941,7 @@ public class UIManager : MonoBehaviour {
 		{
 			currentLevel = PlayerController.player.GetCurrentBonusLevel();
 			currentBonus7Text.text = currentLevel.ToString();
+			currentBonus7Text.color = Color.white;
 		}
 		else
 		{
@@ -1076,7 +1083,7 @@ public class UIManager : MonoBehaviour {
 		if(!overchargeBlink)
 		{
 			overchargeBlink = true;
-			StartCoroutine(OverchargeBlink());
+			overchargeBlinkRoutine = StartCoroutine(OverchargeBlink());
 		}
 	}
 
@@ -1134,10 +1141,8 @@ public class UIManager : MonoBehaviour {
 	public void OverchargeNotReady()
 	{
 		PlayerController.player.SetOverchargeAnnonced(false);
-		// StopCoroutine is given a new enumerator here rather than the one StartCoroutine
-		// received, so a blink already running keeps going to its end; only the overchargeBlink
-		// flag and the colour reset take effect at once.
-		StopCoroutine(OverchargeBlink());
+		// A blink still running stops here, before the colour and the flag are reset.
+		StopCoroutine(overchargeBlinkRoutine);
 		overchargeJauge.GetComponent<Image>().color = overchargeColors[0];
 		overchargeBlink = false;
 	}

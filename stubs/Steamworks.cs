@@ -1,7 +1,8 @@
 // Stand-in for Facepunch.Steamworks (the Steam client library), written from the game's callers:
 // only the members they use. Steam is an online service that these machines cannot reach, so this
 // is a plain in-memory client: achievements and leaderboards live in the Client object, the local
-// user is "Player", and every request answers at once.
+// user is "Player", and every request answers at once (a board is found at once unless a test sets
+// BoardSearchUpdates).
 using System;
 using System.Collections.Generic;
 
@@ -20,15 +21,25 @@ namespace Facepunch.Steamworks
 
         readonly Dictionary<string, Leaderboard> leaderboards = new Dictionary<string, Leaderboard>();
 
+        /// <summary>How many Update calls Steam takes to find a board asked for next: a slow connection.</summary>
+        public int BoardSearchUpdates;
+
         public Client(uint appId)
         {
             Achievements = new Achievements();
             Instance = this;
         }
 
-        /// <summary>Pumps Steam callbacks; nothing is pending in memory.</summary>
+        /// <summary>Pumps Steam callbacks: the only ones pending are boards still being found.</summary>
         public void Update()
         {
+            foreach (Leaderboard board in leaderboards.Values)
+            {
+                if (board.searchUpdatesLeft > 0)
+                {
+                    board.searchUpdatesLeft--;
+                }
+            }
         }
 
         public void Dispose()
@@ -46,6 +57,7 @@ namespace Facepunch.Steamworks
             if (!leaderboards.TryGetValue(name, out board))
             {
                 board = new Leaderboard(sortMethod);
+                board.searchUpdatesLeft = BoardSearchUpdates;
                 leaderboards[name] = board;
             }
             return board;
@@ -109,16 +121,17 @@ namespace Facepunch.Steamworks
 
         readonly Client.LeaderboardSortMethod sortMethod;
         readonly List<Entry> entries = new List<Entry>();
+        internal int searchUpdatesLeft;
 
         internal Leaderboard(Client.LeaderboardSortMethod sortMethod)
         {
             this.sortMethod = sortMethod;
         }
 
-        /// <summary>A board in memory is usable at once.</summary>
+        /// <summary>Usable once found.</summary>
         public bool IsValid
         {
-            get { return true; }
+            get { return searchUpdatesLeft <= 0; }
         }
 
         /// <summary>

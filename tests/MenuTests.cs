@@ -152,6 +152,8 @@ public class MenuTests
     {
         StartAt("MainMenu");
         PlayerPrefsManager.SetCreditsMultiplier(1);
+        // Steam takes a second of frames to find the board: the screen runs meanwhile, then posts.
+        Client.Instance.BoardSearchUpdates = 60;
         EndRun(12345);
         string screen = Play.Screen("");
         Assert.Contains("Score: 12,345", screen);

@@ -27,7 +27,8 @@ public class RulesTests
         HeldFireRun();
         // The enemy RandomGeneration brings at the start is no wave's.
         Object.Destroy(Object.FindObjectOfType<Enemy>().gameObject);
-        // 50 % challenge: DDA raises the score of every enemy of the next wave.
+        // 50 % challenge: DDA raises the score of every enemy of the next wave, and its life from
+        // that of the second tier, which a difficulty of 150 reaches.
         Ship.AddChallengeUp(5000);
         HostGame.Do("wait 3");
         Enemy[] spawned = Object.FindObjectsOfType<Enemy>();
@@ -36,6 +37,7 @@ public class RulesTests
         {
             Enemy prefab = GameParts.Enemy(e.name.Replace("(Clone)", ""));
             Assert.True(prefab.GetScore() > prefab.baseScore);
+            Assert.True(prefab.GetLife() >= prefab.level2Life);
             Assert.Equal(prefab.GetScore(), e.GetScore());
             Assert.Equal(prefab.GetLife(), e.GetLife());
         }
