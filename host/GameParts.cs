@@ -747,7 +747,7 @@ public static class GameParts
         spinRight.immobilizationTime = 0.5f;
         GameObject boss3 = Boss<Boss3>("Boss3", "Warning", 0, 13, 200,
             new[] { down, bot, leftSweeper, rightSweeper, spinLeft, spinRight, fall, aimedLaser });
-        // ScaleBoss3 keeps its object at scale 0: it sits on the look, not on the body that is hit.
+        // ScaleBoss3 grows its object from 0 to 6: it sits on the look, not on the body that is hit.
         Child(boss3, "Look", Vector3.zero, 0).AddComponent<ScaleBoss3>();
         oldBosses.Add(boss3);
         Boss4ExplosiveBullet bomb = Shot<Boss4ExplosiveBullet>("Boss4ExplosiveBullet", "EnemyProj", 0.05f);
@@ -821,9 +821,7 @@ public static class GameParts
         Field(script, "shots", shots);
         Field(script, "summons", foes);
         Field(script, "canons", cannons);
-        // Boss4 starts a new opening barrage on every frame between preparingTime and 2 s: close
-        // to 2 s, it starts one.
-        Field(script, "preparingTime", typeof(S) == typeof(Boss4) ? 1.99f : 1f);
+        Field(script, "preparingTime", 1f);
         Field(script, "preparingMoveTime", 1f);
         Field(script, "shotsByBurst", new[] { 5, 4, 3, 3, 3, 3, 3 });
         // BossZorg waits timeBetweenShots[1] - 1 after a one-second wait: it needs at least 1.

@@ -191,14 +191,10 @@ public class Boss1 : MonoBehaviour
             projectile51.transform.Rotate(0, 0, -135);
 
             Projectile projectile61 = Instantiate(shots[4], canons[6].transform.position, Quaternion.Euler(0, 0, 90));
-            // The position argument here comes from projectile31, the shot from canon 10 created
-            // above. So this projectile is placed there rather than at canon 6.
-            projectile61.transform.SetPositionAndRotation(projectile31.transform.position, canons[6].transform.rotation);
+            projectile61.transform.SetPositionAndRotation(projectile61.transform.position, canons[6].transform.rotation);
 
             Projectile projectile71 = Instantiate(shots[4], canons[7].transform.position, Quaternion.Euler(0, 0, 90));
-            // The position is taken from projectile41, at canon 11, in the same way as the line
-            // above.
-            projectile71.transform.SetPositionAndRotation(projectile41.transform.position, canons[7].transform.rotation);
+            projectile71.transform.SetPositionAndRotation(projectile71.transform.position, canons[7].transform.rotation);
 
             Projectile projectile81 = Instantiate(shots[1], canons[1].transform.position, Quaternion.Euler(0, 0, 90));
             projectile81.transform.SetPositionAndRotation(projectile81.transform.position, canons[1].transform.rotation);
@@ -234,10 +230,10 @@ public class Boss1 : MonoBehaviour
             projectile51.transform.Rotate(0, 0, -45);
 
             Projectile projectile61 = Instantiate(shots[4], canons[6].transform.position, Quaternion.Euler(0, 0, 90));
-            projectile61.transform.SetPositionAndRotation(projectile31.transform.position, canons[6].transform.rotation);
+            projectile61.transform.SetPositionAndRotation(projectile61.transform.position, canons[6].transform.rotation);
 
             Projectile projectile71 = Instantiate(shots[4], canons[7].transform.position, Quaternion.Euler(0, 0, 90));
-            projectile71.transform.SetPositionAndRotation(projectile41.transform.position, canons[7].transform.rotation);
+            projectile71.transform.SetPositionAndRotation(projectile71.transform.position, canons[7].transform.rotation);
 
             Projectile projectile81 = Instantiate(shots[1], canons[0].transform.position, Quaternion.Euler(0, 0, 90));
             projectile81.transform.SetPositionAndRotation(projectile81.transform.position, canons[0].transform.rotation);

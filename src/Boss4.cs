@@ -56,10 +56,10 @@ public class Boss4 : MonoBehaviour
             this.startTimer += Time.deltaTime;
             if( this.startTimer >= this.preparingTime )
             {
-                // This line can run on several frames while the timer is below 2 s. The barrage
-                // clears this flag as soon as it starts, so while the timer keeps running, the
-                // flag can be set again during a round and a second barrage may be started.
+                // The timer is stopped here, so the flag is set once; after that each barrage
+                // round sets it again for the next.
                 this.canShootStart = true;
+                this.startTimer = 2.0f;
             }
         }
     }

@@ -24,11 +24,13 @@ public class Boss4ExplosiveBullet : Projectile
     }
 
     /// <summary>
-    /// Spawns one shot at each explosion point whenever this object is destroyed, including when
-    /// the scene unloads.
+    /// Spawns one shot at each explosion point whenever this object is destroyed, except when the
+    /// scene unloads or the game quits.
     /// </summary>
     private void OnDestroy()
     {
+        if (!gameObject.scene.isLoaded)
+            return;
         foreach (GameObject go in explosionSpawns)
         {
             Instantiate(shot, go.transform.position, Quaternion.identity);

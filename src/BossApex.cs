@@ -6,7 +6,7 @@ using Equationator;
 
 /// <summary>
 /// Boss attack script: it descends to y 2.5, then loops Fire and Move until destroyed. The code
-/// indexes shots up to 2, summons 0, canons up to 14, movementLimits up to 4 and movementSpeeds up
+/// indexes shots up to 2, summons 0, canons up to 13, movementLimits up to 4 and movementSpeeds up
 /// to 3. It also indexes shotsByBurst, timeBetweenShots, cooldown and moveCooldown up to 5. Index 5
 /// of the burst arrays drives the summon waves in Move, not a volley.
 /// </summary>
@@ -27,6 +27,7 @@ public class BossApex : MonoBehaviour {
 	private bool canShootStart;
 	private bool started;
 	private bool canMove;
+	private bool moving;
 	private Boss boss;
 	private float bossMaxLife;
 
@@ -45,12 +46,14 @@ public class BossApex : MonoBehaviour {
 
 	private void Update () {
 		
-		// Fire clears canShoot before its first yield, so this starts exactly one Fire and one
-		// Move per cycle. canShoot turns true again only on the last line of Fire. Move has no
-		// flag of its own and is started only here.
+		// Fire clears canShoot before its first yield, so this starts exactly one Fire per cycle.
+		// canShoot turns true again only on the last line of Fire. Move is started only here, and
+		// only once the previous one has ended, as its sweeps and summons can outlast a Fire.
 		if (this.canShoot) {
 			StartCoroutine (this.Fire ());
-			StartCoroutine (this.Move ());
+			if (!this.moving) {
+				StartCoroutine (this.Move ());
+			}
 		}
 
 		// LookAt resets the facing every frame before the fixed Rotate is applied, so the offset
@@ -360,6 +363,8 @@ public class BossApex : MonoBehaviour {
 			yield return new WaitForSeconds (cooldown [1]);
 		}
 
+		i = 0;
+
 		while (i < this.shotsByBurst [4]) {
 			Projectile shot = Instantiate (this.shots [0], canons [0].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
 			shot.transform.SetPositionAndRotation (shot.transform.position, canons [0].transform.rotation);
@@ -384,6 +389,7 @@ public class BossApex : MonoBehaviour {
 
 	public IEnumerator Move() {
 
+		this.moving = true;
 		// Move starts on the same frame as Fire, and this delay offsets the first sweep from the
 		// opening burst.
 		yield return new WaitForSeconds (this.preparingMoveTime);
@@ -557,7 +563,7 @@ public class BossApex : MonoBehaviour {
 					enemy4.transform.SetPositionAndRotation (enemy4.transform.position, canons [9].transform.rotation);
 					enemy4.transform.Rotate (0, 0, 90);
 				} else {
-					Enemy enemy = Instantiate (this.summons [0], canons [14].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
+					Enemy enemy = Instantiate (this.summons [0], canons [10].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
 					enemy.transform.SetPositionAndRotation (enemy.transform.position, canons [10].transform.rotation);
 					enemy.transform.Rotate (0, 0, 90);
 					Enemy enemy2 = Instantiate (this.summons [0], canons [11].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
@@ -591,7 +597,7 @@ public class BossApex : MonoBehaviour {
 					enemy4.transform.SetPositionAndRotation (enemy4.transform.position, canons [9].transform.rotation);
 					enemy4.transform.Rotate (0, 0, 90);
 				} else {
-					Enemy enemy = Instantiate (this.summons [0], canons [14].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
+					Enemy enemy = Instantiate (this.summons [0], canons [10].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
 					enemy.transform.SetPositionAndRotation (enemy.transform.position, canons [10].transform.rotation);
 					enemy.transform.Rotate (0, 0, 90);
 					Enemy enemy2 = Instantiate (this.summons [0], canons [11].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
@@ -625,7 +631,7 @@ public class BossApex : MonoBehaviour {
 					enemy4.transform.SetPositionAndRotation (enemy4.transform.position, canons [9].transform.rotation);
 					enemy4.transform.Rotate (0, 0, 90);
 				} else {
-					Enemy enemy = Instantiate (this.summons [0], canons [14].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
+					Enemy enemy = Instantiate (this.summons [0], canons [10].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
 					enemy.transform.SetPositionAndRotation (enemy.transform.position, canons [10].transform.rotation);
 					enemy.transform.Rotate (0, 0, 90);
 					Enemy enemy2 = Instantiate (this.summons [0], canons [11].transform.position, Quaternion.Euler (0.0f, 0.0f, 90));
@@ -643,10 +649,13 @@ public class BossApex : MonoBehaviour {
 			}
 			yield return new WaitForSeconds (cooldown [5]);
 		}
+		this.moving = false;
 	}
 
 	private void OnDestroy()
 	{
+		// A scene unload or quit destroys the boss with life left: only a defeat unlocks.
+		if (boss.GetLife () > 0) return;
 		// Both unlocks run before the Steam call, so they are stored even if the achievement step
 		// fails.
 		PlayerPrefsManager.UnlockBoss (3);

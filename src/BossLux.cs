@@ -302,10 +302,13 @@ public class BossLux : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity calls this whenever the object is destroyed, so the unlocks are granted at that point.
+    /// Unity calls this whenever the object is destroyed, so the unlocks are granted here only when
+    /// damage has brought life to 0, not when a scene unload or quit destroys the boss alive.
     /// </summary>
     private void OnDestroy()
     {
+        if (boss.GetLife() > 0)
+            return;
         PlayerPrefsManager.UnlockBoss(4);
         PlayerPrefsManager.UnlockSkin(4);
         // The achievement is triggered only if its state is not already set, so repeat kills do

@@ -424,8 +424,6 @@ public class BossNox : MonoBehaviour
 		{
 			// Spawn straight shots
 			i = 0;
-			// When this phase-2 burst ends, the cycle goes straight to canShoot = true, and the
-			// next cycle begins after preparingTime.
 			while (i < shotsByBurst[2])
 			{
 				if (i % 2 == 0)
@@ -457,6 +455,9 @@ public class BossNox : MonoBehaviour
 				// Wait a few seconds between shots
 				yield return new WaitForSeconds(timeBetweenShots[2]);
 			}
+
+			// Wait a few seconds between bursts
+			yield return new WaitForSeconds(cooldown[2]);
 		}
 		// Phase 1
 		else
@@ -506,10 +507,13 @@ public class BossNox : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unlocks the boss, its skin and its achievement when destroyed
+	/// Unlocks the boss, its skin and its achievement when destroyed by a kill (life brought to 0)
 	/// </summary>
 	private void OnDestroy()
 	{
+		// A scene unload or quit destroys the boss with life left: no unlock then
+		if (boss.GetLife() > 0)
+			return;
 		// 5 is this boss's number, used for both the boss entry and the skin.
 		PlayerPrefsManager.UnlockBoss(5);
 		PlayerPrefsManager.UnlockSkin(5);

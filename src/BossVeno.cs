@@ -557,11 +557,13 @@ public class BossVeno : MonoBehaviour
     }
 
     /// <summary>
-    /// This runs on any destruction of the object, including a scene unload, not only when the boss
-    /// is defeated.
+    /// This runs on any destruction of the object, including a scene unload, so the unlocks wait
+    /// for a defeat: life brought to 0 by damage.
     /// </summary>
     private void OnDestroy()
     {
+        if (boss.GetLife() > 0)
+            return;
         PlayerPrefsManager.UnlockBoss(2);
         PlayerPrefsManager.UnlockSkin(2);
 

@@ -23,6 +23,7 @@ public class BossZorg : MonoBehaviour
     private bool canShoot;
     private bool canShootStart;
     private bool started;
+    private bool moving;
     private Boss boss;
     private float bossMaxLife;
 
@@ -38,12 +39,15 @@ public class BossZorg : MonoBehaviour
     private void Update()
     {
         // Fire clears canShoot before its first yield, so only one Fire and one Move start here.
-        // Fire sets canShoot again only at the end of its cycle, so a new Move can start while the
-        // previous Move is still running.
+        // Fire sets canShoot again only at the end of its cycle, and a tour can outlast it: a new
+        // Move starts only once the previous one has ended.
         if (canShoot)
         {
             StartCoroutine(Fire());
-            StartCoroutine(Move());
+            if (!moving)
+            {
+                StartCoroutine(Move());
+            }
         }
 
         // Entry descent runs once: each frame moves down by half of movementSpeeds[0], then snaps
@@ -319,6 +323,7 @@ public class BossZorg : MonoBehaviour
     /// </summary>
     public IEnumerator Move()
     {
+        moving = true;
         yield return new WaitForSeconds(preparingMoveTime);
 
         while (transform.position.y > movementLimits[0])
@@ -516,15 +521,18 @@ public class BossZorg : MonoBehaviour
         }
 
         yield return new WaitForSeconds(moveCooldown[4]);
+        moving = false;
     }
 
     /// <summary>
-    /// Rewards are unlocked on any destruction of this object, including a scene unload, not only
-    /// on defeat. The achievement is triggered only if the Steam client reports it as not yet
-    /// unlocked.
+    /// Rewards are unlocked only on defeat, when damage has brought life to 0: a scene unload or
+    /// quit destroys the boss with life left. The achievement is triggered only if the Steam client
+    /// reports it as not yet unlocked.
     /// </summary>
     private void OnDestroy()
     {
+        if (boss.GetLife() > 0)
+            return;
         PlayerPrefsManager.UnlockBoss(0);
         PlayerPrefsManager.UnlockSkin(0);
         if (!Client.Instance.Achievements.Find("ACHIEVEMENT_BOSS_ZORG").State)

@@ -15,9 +15,8 @@ public class ScaleBoss3 : MonoBehaviour
 	{
 	    if (t.localScale.x < 6.0f)
         {
-            // The step is multiplied by zero, so the scale stays at zero and the 6.0 cap is never
-            // reached.
-            t.localScale += Vector3.one * 0;
+            // One unit a second, in scaled time, up to the 6.0 cap.
+            t.localScale += Vector3.one * Time.deltaTime;
         }
 	}
 }

@@ -238,7 +238,7 @@ public class BossOccam : MonoBehaviour
             {
                 // Summon spawn points use canons 8 to 11, so canons must hold at least 12 entries.
                 Enemy enemy1 = Instantiate(summons[3], canons[10].transform.position, Quaternion.Euler(0, 0, 90));
-                enemy1.transform.SetPositionAndRotation(enemy1.transform.position, canons[11].transform.rotation);
+                enemy1.transform.SetPositionAndRotation(enemy1.transform.position, canons[10].transform.rotation);
                 // The 180 degree self-rotation turns each summon to face opposite to its source
                 // cannon.
                 enemy1.transform.Rotate(0f, 0f, 180, Space.Self);
@@ -264,7 +264,7 @@ public class BossOccam : MonoBehaviour
             while (i < shotsByBurst[6])
             {
                 Enemy enemy1 = Instantiate(summons[0], canons[10].transform.position, Quaternion.Euler(0, 0, 90));
-                enemy1.transform.SetPositionAndRotation(enemy1.transform.position, canons[11].transform.rotation);
+                enemy1.transform.SetPositionAndRotation(enemy1.transform.position, canons[10].transform.rotation);
                 enemy1.transform.Rotate(0f, 0f, 180, Space.Self);
                 Enemy enemy2 = Instantiate(summons[0], canons[11].transform.position, Quaternion.Euler(0, 0, 90));
                 enemy2.transform.SetPositionAndRotation(enemy2.transform.position, canons[11].transform.rotation);
@@ -318,10 +318,13 @@ public class BossOccam : MonoBehaviour
     }
 
 	/// <summary>
-	/// Unity calls this whenever the object is destroyed, and both unlocks run each time.
+	/// Unity calls this whenever the object is destroyed; the unlocks run only when damage has
+	/// brought life to 0, not when a scene unload or quit destroys the boss alive.
 	/// </summary>
 	void OnDestroy()
 	{
+		if (boss.GetLife() > 0)
+			return;
 		PlayerPrefsManager.UnlockBoss(1);
 		PlayerPrefsManager.UnlockSkin(1);
 		// The achievement is triggered only if Steam reports it as not yet achieved.

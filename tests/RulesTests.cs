@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using Facepunch.Steamworks;
 using UnityEngine;
 using Xunit;
 
@@ -203,5 +205,115 @@ public class RulesTests
         boss.SetLife(boss.maxLife / 4);
         Engine.Frame();
         Assert.Equal(0.25f, Level.bossJauge.transform.localScale.x, 3);
+    }
+
+    /// <summary>
+    /// A held-fire run whose first wave is the given boss (its prefab, taken once the run has
+    /// started), and that boss once it is there.
+    /// </summary>
+    static Boss BossRun(System.Func<GameObject> prefab)
+    {
+        HeldFireRun();
+        Level.bossWave = new List<GameObject> { prefab() };
+        Ship.AddChallengeUp(1500);
+        Ship.AddLevelScore(Ship.levelScoreStep * Ship.bossEveryLevels);
+        Assert.True(Play.Until(() => Object.FindObjectOfType<Boss>() != null, 5));
+        Ship.lives = 20;
+        return Object.FindObjectOfType<Boss>();
+    }
+
+    [Fact]
+    public void Boss1FiresItsSpinnersFromCanonsSixAndSeven()
+    {
+        Boss1 boss = BossRun(() => GameParts.OldBosses[0]).GetComponent<Boss1>();
+        HashSet<Boss2RotativeBullet> seen = new HashSet<Boss2RotativeBullet>();
+        // Phases 3 and 4 fire three pairs each, each spinner where it leaves its canon.
+        Assert.True(Play.Until(() =>
+        {
+            foreach (Boss2RotativeBullet spinner in Object.FindObjectsOfType<Boss2RotativeBullet>().Where(seen.Add))
+            {
+                Vector3 at = spinner.transform.position;
+                Assert.True(Mathf.Min(Vector3.Distance(at, boss.canons[6].transform.position), Vector3.Distance(at, boss.canons[7].transform.position)) < 0.1f);
+            }
+            return seen.Count == 12;
+        }, 15));
+    }
+
+    [Fact]
+    public void Boss4OpensWithOneBarrage()
+    {
+        BossRun(() => GameParts.OldBosses[2]);
+        // From 1 s on, two shots every 0.2 s.
+        HostGame.Do("wait 1.9");
+        Assert.InRange(Object.FindObjectsOfType<Projectile>().Count(p => p.name.StartsWith("BossShot")), 2, 10);
+    }
+
+    [Fact]
+    public void BossApexFiresAllFiveBurstsOfACycle()
+    {
+        BossRun(() => GameParts.Bosses[3]);
+        HashSet<Projectile> shots = new HashSet<Projectile>();
+        System.Func<int> fired = () =>
+        {
+            shots.UnionWith(Object.FindObjectsOfType<Projectile>().Where(p => p.name.StartsWith("BossShot")));
+            return shots.Count;
+        };
+        Assert.True(Play.Until(() => fired() > 0, 10));
+        // Above 60 % life: volleys of 5, 5, 5, 4 and 3, two shots each, then the next cycle later.
+        Play.Until(() => fired() > 44, 12);
+        Assert.Equal(44, shots.Count);
+    }
+
+    [Fact]
+    public void BossZorgTakesOneStepAFrameThroughItsTour()
+    {
+        Boss boss = BossRun(() => GameParts.Bosses[0]);
+        Assert.True(Play.Until(() => boss.transform.position.y <= 2.5f, 5));
+        Vector3 at = boss.transform.position;
+        float step = 0, longest = 0;
+        // Well past the first fire cycle, while the first tour goes on. A leg's first frame, after
+        // a wait, may take two steps; then one step of at most 0.1 a frame.
+        Play.Until(() =>
+        {
+            float last = step;
+            step = Vector3.Distance(at, boss.transform.position);
+            at = boss.transform.position;
+            longest = last > 0 ? Mathf.Max(longest, step) : longest;
+            return longest > 0.101f;
+        }, 30);
+        Assert.True(longest < 0.101f, longest.ToString());
+    }
+
+    [Fact]
+    public void Boss3GrowsIntoSight()
+    {
+        BossRun(() => GameParts.OldBosses[1]);
+        HostGame.Do("wait 2");
+        Assert.True(Object.FindObjectOfType<ScaleBoss3>().transform.localScale.x > 1);
+    }
+
+    [Fact]
+    public void BossesAliveWhenThePlayerLeavesOrDiesUnlockNothing()
+    {
+        string[] names = { "ZORG", "OCCAM", "VENO", "APEX", "LUX", "NOX" };
+        for (int id = 0; id < names.Length; id++)
+        {
+            Boss boss = BossRun(() => GameParts.Bosses[id]);
+            if (id % 2 == 0)
+            {
+                HostGame.Do("press Pause\nclick Menu\nwait 0.1");
+            }
+            else
+            {
+                Ship.lives = 0;
+                Ship.Kill();
+                Ship.Kill();
+                HostGame.Do("wait 0.1");
+            }
+            Assert.True(boss == null);
+            Assert.Equal(0, PlayerPrefsManager.IsBossUnlocked(id));
+            Assert.Equal(0, PlayerPrefsManager.IsSkinUnlocked(id));
+            Assert.False(Client.Instance.Achievements.Find("ACHIEVEMENT_BOSS_" + names[id]).State);
+        }
     }
 }

@@ -150,6 +150,9 @@ namespace UnityEngine
 
         public bool activeSelf { get { return activeSelf_; } }
 
+        /// <summary>The one scene there is: the active one.</summary>
+        public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
+
         public bool activeInHierarchy
         {
             get

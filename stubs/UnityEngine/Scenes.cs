@@ -9,6 +9,8 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
+        /// <summary>False while the scene is being unloaded, its objects destroyed.</summary>
+        public bool isLoaded { get; internal set; }
     }
 
     public static class SceneManager
@@ -68,6 +70,7 @@ namespace UnityEngine.SceneManagement
             if (pending == null) return;
             Entry e = pending;
             pending = null;
+            active.isLoaded = false;
             // Objects that OnDestroy spawns during the unload go too.
             for (int pass = 0; pass < 4; pass++)
             {
@@ -82,7 +85,7 @@ namespace UnityEngine.SceneManagement
                 if (!any) break;
             }
             UI.Selectable.current = null;
-            active = new Scene { name = e.name, buildIndex = e.index };
+            active = new Scene { name = e.name, buildIndex = e.index, isLoaded = true };
             Engine.SceneLoadFrame = Engine.FrameCount;
             List<GameObject> built = new List<GameObject>();
             Engine.building = built;
