@@ -218,15 +218,12 @@ public class Enemy : MonoBehaviour {
             {
                 // scoreGiven is set by the first lethal hit, even while the combo is locked, so a
                 // second lethal hit in the same frame neither pays nor kills again.
-                if (!scoreGiven)
-                {
-                    PlayerController.player.AddLevelScore(levelScore);
-                    PlayerController.player.AddChallengeUp(DDAScore);
-                    PlayerController.player.AddPoints(score);
-                    PlayerController.player.DropScore(transform.position, score);
-                }
+                PlayerController.player.AddLevelScore(levelScore);
+                PlayerController.player.AddChallengeUp(DDAScore);
+                PlayerController.player.AddPoints(score);
+                PlayerController.player.DropScore(transform.position, score);
                 
-                if (!PlayerController.player.GetComboLocked() && !scoreGiven)
+                if (!PlayerController.player.GetComboLocked())
                 {
                     PlayerController.player.AddCombos(1);
                 }
@@ -282,15 +279,12 @@ public class Enemy : MonoBehaviour {
 
                 if (life <= 0 && !scoreGiven)
                 {
-                    if (!scoreGiven)
-                    {
-                        PlayerController.player.AddLevelScore(levelScore);
-                        PlayerController.player.AddChallengeUp(DDAScore);
-                        PlayerController.player.AddPoints(score);
-                        PlayerController.player.DropScore(transform.position, score);
-                    }
+                    PlayerController.player.AddLevelScore(levelScore);
+                    PlayerController.player.AddChallengeUp(DDAScore);
+                    PlayerController.player.AddPoints(score);
+                    PlayerController.player.DropScore(transform.position, score);
                     
-                    if (!PlayerController.player.GetComboLocked() && !scoreGiven)
+                    if (!PlayerController.player.GetComboLocked())
                     {
                         PlayerController.player.AddCombos(1);
                     }
@@ -323,15 +317,12 @@ public class Enemy : MonoBehaviour {
 
             if (life <= 0 && !scoreGiven)
             {
-                if (!scoreGiven)
-                {
-                    PlayerController.player.AddLevelScore(levelScore);
-                    PlayerController.player.AddChallengeUp(DDAScore);
-                    PlayerController.player.AddPoints(score);
-                    PlayerController.player.DropScore(transform.position, score);
-                }
+                PlayerController.player.AddLevelScore(levelScore);
+                PlayerController.player.AddChallengeUp(DDAScore);
+                PlayerController.player.AddPoints(score);
+                PlayerController.player.DropScore(transform.position, score);
                 
-                if (!PlayerController.player.GetComboLocked() && !scoreGiven)
+                if (!PlayerController.player.GetComboLocked())
                 {
                     PlayerController.player.AddCombos(1);
                 }
