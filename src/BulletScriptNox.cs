@@ -95,7 +95,7 @@ public class Nox1: Nox
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             // The extra 90 degree turn points the shot along the emitter's own rotated axis.
             p.transform.Rotate(0, 0, 90);
@@ -109,7 +109,7 @@ public class Nox1: Nox
         // start.
         if(enemy.GetLevelThree())
         {
-            Projectile homing = Instantiate(level3Shot, transform.position, Quaternion.identity) as Projectile;
+            Projectile homing = Instantiate(level3Shot, transform.position, Quaternion.identity);
             Vector3 playerDirection = Vector3.Normalize(PlayerController.player.transform.position - transform.position);
             homing.transform.LookAt(PlayerController.player.transform.position);
             // LookAt points the local z axis at the player; this turn points the sprite's drawn
@@ -200,7 +200,7 @@ public class Nox2 : Nox
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, 90);
             yield return new WaitForSeconds(timeBetweenShots);
@@ -219,7 +219,7 @@ public class Nox2 : Nox
         
         for (int i = 0; i < shotsByBurst2; i++)
         {
-            Projectile homing = Instantiate(level3Shot, transform.position, Quaternion.identity) as Projectile;
+            Projectile homing = Instantiate(level3Shot, transform.position, Quaternion.identity);
             Vector3 playerDirection = Vector3.Normalize(PlayerController.player.transform.position - transform.position);
             homing.transform.LookAt(PlayerController.player.transform.position);
             homing.transform.Rotate(0, 90, 90);
@@ -300,7 +300,7 @@ public class Nox3 : Nox
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, 90);
             yield return new WaitForSeconds(timeBetweenShots);
@@ -319,7 +319,7 @@ public class Nox3 : Nox
 
         for (int i = 0; i < shotsByBurst2; i++)
         {
-            Projectile homing = Instantiate(level3Shot, transform.position, Quaternion.identity) as Projectile;
+            Projectile homing = Instantiate(level3Shot, transform.position, Quaternion.identity);
             Vector3 playerDirection = Vector3.Normalize(PlayerController.player.transform.position - transform.position);
             homing.transform.LookAt(PlayerController.player.transform.position);
             homing.transform.Rotate(0, 90, 90);
@@ -381,7 +381,7 @@ public class Nox3SubEmitter: Projectile
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             yield return new WaitForSeconds(timeBetweenShots);
 

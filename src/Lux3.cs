@@ -80,7 +80,7 @@ public class Lux3: Projectile
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             // Upward sweep: shot i is turned 45 + 5i degrees from the emitter, e.g. i = 0 gives
             // 45, i = 18 gives 135.
@@ -89,7 +89,7 @@ public class Lux3: Projectile
             // fired for indices 3 to 6.
             if (i <= 2 || i >= 7)
             {
-                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
                 nestedP.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
                 // Offset half a step past the main shot, e.g. i = 2 gives 45 + 12.5 = 57.5
                 // degrees.
@@ -106,13 +106,13 @@ public class Lux3: Projectile
         }
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             // Downward sweep: 135 - 5i, mirroring the upward one, e.g. i = 18 gives 45.
             p.transform.Rotate(0, 0, (135 - 5 * i));
             if (i <= 8 || i >= 13)
             {
-                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
                 nestedP.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
                 nestedP.transform.Rotate(0, 0, 135 - (2.5f + 5 * i));
             }
@@ -128,12 +128,12 @@ public class Lux3: Projectile
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (45 + 5 * i));
             if (i <= 7 || i >= 12)
             {
-                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
                 nestedP.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
                 nestedP.transform.Rotate(0, 0, 45 + (2.5f + 5 * i));
             }
@@ -145,12 +145,12 @@ public class Lux3: Projectile
         }
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (135 - 5 * i));
             if (i <= 2 || i >= 7)
             {
-                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
                 nestedP.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
                 nestedP.transform.Rotate(0, 0, 135 - (2.5f + 5 * i));
             }
@@ -173,7 +173,7 @@ public class Lux3: Projectile
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (45 + 5 * i));
             if (canPrep)
@@ -184,7 +184,7 @@ public class Lux3: Projectile
         }
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (135 - 5 * i));
             if (canPrep)
@@ -195,7 +195,7 @@ public class Lux3: Projectile
         yield return new WaitForSeconds(timeBetweenBurst);
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (45 + 5 * i));
             if (canPrep)
@@ -205,7 +205,7 @@ public class Lux3: Projectile
         }
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (135 - 5 * i));
             if (canPrep)
@@ -230,12 +230,12 @@ public class Lux3: Projectile
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (45 + 5 * i));
             if (i <= 4 || i >= 7)
             {
-                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
                 nestedP.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
                 nestedP.transform.Rotate(0, 0, 45 + (2.5f + 5 * i));
             }
@@ -250,12 +250,12 @@ public class Lux3: Projectile
         }
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (135 - 5 * i));
             if (i <= 8 || i >= 11)
             {
-                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
                 nestedP.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
                 nestedP.transform.Rotate(0, 0, 135 - (2.5f + 5 * i));
             }
@@ -273,12 +273,12 @@ public class Lux3: Projectile
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (45 + 5 * i));
             if (i <= 9 || i >= 12)
             {
-                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
                 nestedP.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
                 nestedP.transform.Rotate(0, 0, 45 + (2.5f + 5 * i));
             }
@@ -294,12 +294,12 @@ public class Lux3: Projectile
         }
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             p.transform.Rotate(0, 0, (135 - 5 * i));
             if (i <= 2 || i >= 5)
             {
-                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+                Projectile nestedP = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
                 nestedP.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
                 nestedP.transform.Rotate(0, 0, 135 - (2.5f + 5 * i));
             }

@@ -36,7 +36,7 @@ public class Occam1 : Projectile
         // The child is parented to the enemy so it moves and is destroyed with the enemy.
         if (enemy.GetLevelThree() && level2CanExplode)
         {
-            GameObject subBullet = Instantiate(level3BulletUp, enemy.transform.position, Quaternion.identity, enemy.transform) as GameObject;
+            GameObject subBullet = Instantiate(level3BulletUp, enemy.transform.position, Quaternion.identity, enemy.transform);
             var subBulletScript = subBullet.GetComponent<OccamSubBulletUp>();
             subBulletScript.SetEnemy(enemy);
         }
@@ -69,7 +69,7 @@ public class Occam1 : Projectile
 
         for (int i = 0; i < shotsByBurst; i++)
         {
-            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90)) as Projectile;
+            Projectile p = Instantiate(shot, transform.position, Quaternion.Euler(0, 0, 90));
             p.transform.SetPositionAndRotation(p.transform.position, transform.rotation);
             yield return new WaitForSeconds(timeBetweenShots);
 

@@ -25,7 +25,7 @@ public class Stats : MonoBehaviour
         stats[10].text = PlayerPrefsManager.GetComboMax().ToString("n0");
         // The maximum difficulty is shown as a whole-number percentage, for example 150 becomes
         // "150%".
-        stats[11].text = (PlayerPrefsManager.GetDifficultyMax().ToString("n0") + "%").ToString();
+        stats[11].text = PlayerPrefsManager.GetDifficultyMax().ToString("n0") + "%";
     }
 	
 	void Update () { }

@@ -20,6 +20,6 @@ public class TestLeaderboard : MonoBehaviour
         leaderboard = Client.Instance.GetLeaderboard("Coucou1", Client.LeaderboardSortMethod.Ascending, Client.LeaderboardDisplayType.Numeric);
         Debug.Log(leaderboard);
         // Submits 100 to the "Coucou1" board; the result or failure is only logged.
-        leaderboard.AddScore(true, 100, (int[])null, null, null);
+        leaderboard.AddScore(true, 100, null, null, null);
     }
 }
