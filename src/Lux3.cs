@@ -214,7 +214,6 @@ public class Lux3: Projectile
             if (canPrep)
             { prepFire.SetActive(false); }
         }
-        ;
         yield return new WaitForSeconds(cooldown);
         canShoot = true;
     }

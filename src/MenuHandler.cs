@@ -219,7 +219,7 @@ public class MenuHandler : MonoBehaviour
         {
             AudioManagement audio = FindObjectOfType<AudioManagement>();
             audio.Play("Clic");
-            StartCoroutine(WaitBeforeLoad("TestSelravex", 1f)); ;
+            StartCoroutine(WaitBeforeLoad("TestSelravex", 1f));
         }
     }
 
