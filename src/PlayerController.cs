@@ -74,7 +74,7 @@ public class PlayerController : MonoBehaviour {
     public ParticleSystem starSystemTwo;
 
     // UIManager shows the fire rate 1.4 times higher with double fire rate.
-    const float doubleFireRateFactor = 1.4f;
+    public const float doubleFireRateFactor = 1.4f;
     // No bonus held: matches none of the seven types, so the HUD marks no column as current.
     const Bonus.BonusType noBonus = (Bonus.BonusType)(-1);
 

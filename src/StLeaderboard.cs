@@ -133,7 +133,7 @@ public class StLeaderboard : MonoBehaviour
     {
         if (leaderboardRequested == 1)
         {
-            leaderboard.FetchScores(Leaderboard.RequestType.Global, 1, 10, successCallback);
+            leaderboard.FetchScores(Leaderboard.RequestType.Global, leaderboardMin, leaderboardMax, successCallback);
             Debug.Log("Global requested");
             frames[0].SetActive(true);
             frames[1].SetActive(false);
@@ -150,7 +150,7 @@ public class StLeaderboard : MonoBehaviour
         }
         else if (leaderboardRequested == 3)
         {
-            leaderboard.FetchScores(Leaderboard.RequestType.Friends, 1, 10, successCallback);
+            leaderboard.FetchScores(Leaderboard.RequestType.Friends, leaderboardMin, leaderboardMax, successCallback);
             Debug.Log("Friends requested");
             frames[0].SetActive(false);
             frames[1].SetActive(false);

@@ -301,7 +301,7 @@ public class UIManager : MonoBehaviour {
 		}
 		else
 		{
-			fireRateText.text = (tmp * 1.4f).ToString("n2");
+			fireRateText.text = (tmp * PlayerController.doubleFireRateFactor).ToString("n2");
 		}
 	}
 
