@@ -33,7 +33,7 @@ public class PlayerController : MonoBehaviour {
     public float timeBeforeOvercharge = 20f;
     public float invincibleTime = 2f;
 
-    // Rules the callers leave open
+    // Tuning
     public float bonusStep = 0.1f;          // each bonus level adds this share to its stat
     public float comboBonus = 0.01f;        // per combo point, for the combo perks
     public float difficultyBonus = 0.02f;   // per challenge percent, for the difficulty perks

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The menu jobs, played through the host as a user types them.
+/// The menu screens, played through the host as a user types them.
 /// </summary>
 public class MenuTests
 {

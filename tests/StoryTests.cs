@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The story jobs, played through the host's story scenes as a user types them.
+/// The story levels and the tutorial, played through the host's story scenes as a user types them.
 /// </summary>
 public class StoryTests
 {
