@@ -768,7 +768,7 @@ public static class GameParts
     /// A boss prefab. Its cannons fan out below the body (turned by angle plus their place in the
     /// fan, spread over spread degrees); summons are enemy families.
     /// </summary>
-    static GameObject Boss<S>(string name, string sound, float angle, int canons, float spread, Projectile[] shots, params string[] summons) where S : MonoBehaviour
+    static GameObject Boss<S>(string name, string sound, float angle, int cannonCount, float spread, Projectile[] shots, params string[] summons) where S : MonoBehaviour
     {
         GameObject go = GameObject.CreatePrefab(name);
         go.tag = "Boss";
@@ -806,10 +806,10 @@ public static class GameParts
         boss.enemyShieldEffect = Child(go, "BossShield", body, 0);
         boss.enemyShieldEffect.SetActive(false);
         S script = go.AddComponent<S>();
-        GameObject[] cannons = new GameObject[canons];
-        for (int i = 0; i < canons; i++)
+        GameObject[] cannons = new GameObject[cannonCount];
+        for (int i = 0; i < cannonCount; i++)
         {
-            float a = canons == 1 ? 0 : -spread / 2 + spread * i / (canons - 1);
+            float a = cannonCount == 1 ? 0 : -spread / 2 + spread * i / (cannonCount - 1);
             Vector3 place = body + Quaternion.Euler(0, 0, a) * Vector3.down * 1.1f;
             cannons[i] = Child(go, "Cannon" + i, place, angle + a);
         }

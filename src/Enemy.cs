@@ -55,7 +55,7 @@ public class Enemy : MonoBehaviour {
     /// <summary>
     /// The time (Time.time) from which ExplosiveDamage can hurt this enemy again.
     /// </summary>
-    private float explosiveInvulnerability;
+    private float explosiveInvulnerableUntil;
 
     // Level management
     public bool level1;
@@ -76,11 +76,11 @@ public class Enemy : MonoBehaviour {
         lm = GameObject.FindObjectOfType<LevelManager>();
         // Outside story mode the level flags are recomputed from the difficulty score, overwriting
         // any values set in the inspector or through SetLevelOne/Two/Three.
-        int currentLevel = lm.GetDifficicultyScore();
+        int difficultyScore = lm.GetDifficicultyScore();
 
         if (!lm.storyMode)
         {
-            if (currentLevel >= level1ScoreNeeded)
+            if (difficultyScore >= level1ScoreNeeded)
             {
                 level1 = true;
             }
@@ -88,7 +88,7 @@ public class Enemy : MonoBehaviour {
             {
                 level1 = false;
             }
-            if (currentLevel >= level2ScoreNeeded)
+            if (difficultyScore >= level2ScoreNeeded)
             {
                 level2 = true;
             }
@@ -96,7 +96,7 @@ public class Enemy : MonoBehaviour {
             {
                 level2 = false;
             }
-            if (currentLevel >= level3ScoreNeeded)
+            if (difficultyScore >= level3ScoreNeeded)
             {
                 level3 = true;
             }
@@ -145,7 +145,7 @@ public class Enemy : MonoBehaviour {
         scoreGiven = false;
         bonusGiven = false;
 
-        explosiveInvulnerability = 0;
+        explosiveInvulnerableUntil = 0;
 
         shielded = false;
     }
@@ -267,7 +267,7 @@ public class Enemy : MonoBehaviour {
     {
         if (!shielded)
         {
-            if (Time.time >= explosiveInvulnerability)
+            if (Time.time >= explosiveInvulnerableUntil)
             {
                 PlayerController.player.MaintainCombo();
                 if (d < 1)
@@ -275,7 +275,7 @@ public class Enemy : MonoBehaviour {
                     d = 1;
                 }
                 life -= d;
-                explosiveInvulnerability = Time.time + 0.1f;
+                explosiveInvulnerableUntil = Time.time + 0.1f;
 
                 if (life <= 0 && !scoreGiven)
                 {

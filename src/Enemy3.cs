@@ -39,9 +39,9 @@ public class Enemy3 : Enemy {
         }
 
         lm = GameObject.FindObjectOfType<LevelManager>();
-        int currentLevel = lm.GetDifficicultyScore();
+        int difficultyScore = lm.GetDifficicultyScore();
 
-        if (currentLevel >= level1ScoreNeeded)
+        if (difficultyScore >= level1ScoreNeeded)
         {
             level1 = true;
         }
@@ -49,7 +49,7 @@ public class Enemy3 : Enemy {
         {
             level1 = false;
         }
-        if (currentLevel >= level2ScoreNeeded)
+        if (difficultyScore >= level2ScoreNeeded)
         {
             level2 = true;
         }
@@ -57,7 +57,7 @@ public class Enemy3 : Enemy {
         {
             level2 = false;
         }
-        if (currentLevel >= level3ScoreNeeded)
+        if (difficultyScore >= level3ScoreNeeded)
         {
             level3 = true;
         }

@@ -9,7 +9,7 @@ public class Help : MonoBehaviour {
     public GameObject[] images;
     public Button b;
 
-    int first;
+    int current;
 
     bool canSwitch;
 
@@ -22,7 +22,7 @@ public class Help : MonoBehaviour {
         images[2].SetActive(false);
         images[3].SetActive(false);
         images[4].SetActive(false);
-        first = 0;
+        current = 0;
         canSwitch = true;
     }
 
@@ -46,18 +46,18 @@ public class Help : MonoBehaviour {
 
     public void SwitchLeft()
     {
-        if(first == 0)
+        if(current == 0)
         { 
-            first = images.Length - 1;
+            current = images.Length - 1;
         }
         else
         {
-            first--;
+            current--;
         }
 
         for(int i = 0; i < images.Length; i++)
         {
-            if (i == first)
+            if (i == current)
             {
                 images[i].SetActive(true);
             }
@@ -70,18 +70,18 @@ public class Help : MonoBehaviour {
 
     public void SwitchRight()
     {
-        if (first == images.Length - 1)
+        if (current == images.Length - 1)
         {
-            first = 0;
+            current = 0;
         }
         else
         {
-            first++;
+            current++;
         }
 
         for (int i = 0; i < images.Length; i++)
         {
-            if (i == first)
+            if (i == current)
             {
                 images[i].SetActive(true);
             }

@@ -1753,10 +1753,10 @@ public class LevelManager : MonoBehaviour {
     /// </summary>
     public void Restart()
     {
-        PlayerController pls = FindObjectOfType<PlayerController>();
-        Destroy(pls.gameObject);
-        Item[] i = FindObjectsOfType<Item>();
-        foreach (Item item in i)
+        PlayerController playerController = FindObjectOfType<PlayerController>();
+        Destroy(playerController.gameObject);
+        Item[] items = FindObjectsOfType<Item>();
+        foreach (Item item in items)
         {
             Destroy(item.gameObject);
         }

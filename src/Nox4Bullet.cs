@@ -34,13 +34,13 @@ public class Nox4Bullet : Projectile
         if (separationTimer >= separationTime && !separation)
         {
             separation = true;
-            var i = Instantiate(subProjectile, transform.position, Quaternion.Euler(0f, 0f, 90f));
-            i.transform.SetPositionAndRotation(i.transform.position, transform.rotation);
-            i.transform.Rotate(0f, 0f, -45f);
+            var clockwiseShot = Instantiate(subProjectile, transform.position, Quaternion.Euler(0f, 0f, 90f));
+            clockwiseShot.transform.SetPositionAndRotation(clockwiseShot.transform.position, transform.rotation);
+            clockwiseShot.transform.Rotate(0f, 0f, -45f);
 
-            var j = Instantiate(subProjectile, transform.position, Quaternion.Euler(0f, 0f, 90f));
-            j.transform.SetPositionAndRotation(j.transform.position, transform.rotation);
-            j.transform.Rotate(0f, 0f, 45f);
+            var counterclockwiseShot = Instantiate(subProjectile, transform.position, Quaternion.Euler(0f, 0f, 90f));
+            counterclockwiseShot.transform.SetPositionAndRotation(counterclockwiseShot.transform.position, transform.rotation);
+            counterclockwiseShot.transform.Rotate(0f, 0f, 45f);
         }
     }
 

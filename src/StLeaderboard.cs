@@ -78,13 +78,13 @@ public class StLeaderboard : MonoBehaviour
     static void Callback(Leaderboard.Entry[] table)
     {
         int i = 0;
-        foreach (Leaderboard.Entry entries in table)
+        foreach (Leaderboard.Entry entry in table)
         {
-            if (entries.Score > 0 && i < names.Length)
+            if (entry.Score > 0 && i < names.Length)
             {
                 // Example: rank 3, score 12345 gives "3. Name - 12,345" under a culture using
                 // comma grouping.
-                names[i].text = entries.GlobalRank + ". " + entries.Name + " - " + entries.Score.ToString("n0");
+                names[i].text = entry.GlobalRank + ". " + entry.Name + " - " + entry.Score.ToString("n0");
                 i++;
             }
         }

@@ -98,7 +98,7 @@ public class UIManager : MonoBehaviour {
 	//PNJ text animations
 	public GameObject pnjFrame;
 	public Text pnjtext;
-	private string str;
+	private string shownText;
 
 	private bool overchargeBlink;
 	private Coroutine overchargeBlinkRoutine;
@@ -286,33 +286,33 @@ public class UIManager : MonoBehaviour {
 	//Display current fire rate
 	public void DisplayFireRateText(float f)
 	{
-		float tmp = f;
+		float fireRate = f;
 
 		// Fire rate shows no lower than 0.2. With double fire rate the shown value is scaled by
 		// 1.4; for example, 0.5 reads "0.70".
-		if(tmp < 0.2f)
+		if(fireRate < 0.2f)
 		{
-			tmp = 0.2f;
+			fireRate = 0.2f;
 		}
 
 		if(!PlayerController.player.GetDoubleFireRate())
 		{
-			fireRateText.text = tmp.ToString("n2");
+			fireRateText.text = fireRate.ToString("n2");
 		}
 		else
 		{
-			fireRateText.text = (tmp * PlayerController.doubleFireRateFactor).ToString("n2");
+			fireRateText.text = (fireRate * PlayerController.doubleFireRateFactor).ToString("n2");
 		}
 	}
 
 	//Display current bullet damage
 	public void DisplayDamageText()
 	{
-		float i = PlayerController.player.GetTotalDamage();
+		float damage = PlayerController.player.GetTotalDamage();
 		// Damage shows a floor of 1, so totals of 1 or less read "1.00".
-		if(i > 1)
+		if(damage > 1)
 		{
-			damageText.text = i.ToString("n2");
+			damageText.text = damage.ToString("n2");
 		}
 		else
 		{
@@ -1379,9 +1379,9 @@ public class UIManager : MonoBehaviour {
 	public IEnumerator AnimateText(string sentence)
 	{
 		int letterIndex = 0;
-		// str is a field, so starting a second AnimateText while one runs lets both append to the
+		// shownText is a field, so starting a second AnimateText while one runs lets both append to the
 		// same string.
-		str = string.Empty;
+		shownText = string.Empty;
 		pnjFrame.SetActive(true);
 		pnjtext.text = string.Empty;
 
@@ -1390,9 +1390,9 @@ public class UIManager : MonoBehaviour {
 		// shown.
 		while(letterIndex < sentence.Length && !lm.GetTextFinished())
 		{
-			str += sentence[letterIndex];
+			shownText += sentence[letterIndex];
 			letterIndex++;
-			pnjtext.text = str;
+			pnjtext.text = shownText;
 			yield return new WaitForEndOfFrame();
 		}
 	}
