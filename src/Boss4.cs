@@ -21,9 +21,9 @@ public class Boss4 : MonoBehaviour
     /// </summary>
     private bool canShootStart;
     /// <summary>
-    /// j counts completed barrage rounds. From round 6 onward each barrage adds three extra shots.
+    /// Completed barrage rounds. From round 6 onward each barrage adds three extra shots.
     /// </summary>
-    private int j;
+    private int barrageRounds;
     private float startTimer;
 
 
@@ -35,7 +35,7 @@ public class Boss4 : MonoBehaviour
         this.canShoot = true;
         this.canShootStart = false;
         this.startTimer = 0.0f;
-        this.j = 0;
+        this.barrageRounds = 0;
     }
 
     // Update is called once per frame
@@ -180,9 +180,10 @@ public class Boss4 : MonoBehaviour
             p11.transform.SetPositionAndRotation(p11.transform.position, this.canons[9].transform.rotation);
             p11.transform.Rotate(0f, 0f,135f);
 
-            // Because j increases only after a full round and its cooldown, the extra straight
-            // shots from cannons 4, 12 and 5 start in the seventh round and continue from then on.
-            if ( j >= 6 )
+            // Because barrageRounds increases only after a full round and its cooldown, the extra
+            // straight shots from cannons 4, 12 and 5 start in the seventh round and continue from
+            // then on.
+            if ( barrageRounds >= 6 )
             {
                 var extra1 = Instantiate(this.shots[0], this.canons[4].transform.position, Quaternion.Euler(0.0f, 0.0f, 90.0f));
                 extra1.transform.SetPositionAndRotation(extra1.transform.position, this.canons[4].transform.rotation);
@@ -198,9 +199,9 @@ public class Boss4 : MonoBehaviour
         }
 
         yield return new WaitForSeconds(cooldown[0]);
-        // The flag is set again before j is incremented. The next round does not start until a
-        // later Update, so it already sees the new count.
+        // The flag is set again before barrageRounds is incremented. The next round does not start
+        // until a later Update, so it already sees the new count.
         this.canShootStart = true;
-        this.j++;
+        this.barrageRounds++;
     }
 }

@@ -90,15 +90,15 @@ public class BossLux : MonoBehaviour
                     int rand3 = Random.Range(0, 60);
                     // The spawn rotation is replaced right away by the canon's rotation. Rotate
                     // then applies the spread on top of the canon's facing.
-                    Projectile tmp = Instantiate(shots[0], canons[0].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp.transform.SetPositionAndRotation(tmp.transform.position, canons[0].transform.rotation);
-                    tmp.transform.Rotate(0, 0, 60+rand);
-                    Projectile tmp2 = Instantiate(shots[0], canons[1].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp2.transform.SetPositionAndRotation(tmp2.transform.position, canons[1].transform.rotation);
-                    tmp2.transform.Rotate(0, 0, 60+rand2);
-                    Projectile tmp3 = Instantiate(shots[0], canons[2].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp3.transform.SetPositionAndRotation(tmp3.transform.position, canons[2].transform.rotation);
-                    tmp3.transform.Rotate(0, 0, 60+rand3);
+                    Projectile projectile1 = Instantiate(shots[0], canons[0].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile1.transform.SetPositionAndRotation(projectile1.transform.position, canons[0].transform.rotation);
+                    projectile1.transform.Rotate(0, 0, 60+rand);
+                    Projectile projectile2 = Instantiate(shots[0], canons[1].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile2.transform.SetPositionAndRotation(projectile2.transform.position, canons[1].transform.rotation);
+                    projectile2.transform.Rotate(0, 0, 60+rand2);
+                    Projectile projectile3 = Instantiate(shots[0], canons[2].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile3.transform.SetPositionAndRotation(projectile3.transform.position, canons[2].transform.rotation);
+                    projectile3.transform.Rotate(0, 0, 60+rand3);
                 }
                 index++;
                 yield return new WaitForSeconds(timeBetweenShots[0]);
@@ -114,15 +114,15 @@ public class BossLux : MonoBehaviour
                     int rand = Random.Range(0, 60);
                     int rand2 = Random.Range(0, 60);
                     int rand3 = Random.Range(0, 60);
-                    Projectile tmp = Instantiate(shots[0], canons[0].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp.transform.SetPositionAndRotation(tmp.transform.position, canons[0].transform.rotation);
-                    tmp.transform.Rotate(0, 0, 60 + rand);
-                    Projectile tmp2 = Instantiate(shots[0], canons[1].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp2.transform.SetPositionAndRotation(tmp2.transform.position, canons[1].transform.rotation);
-                    tmp2.transform.Rotate(0, 0, 60 + rand2);
-                    Projectile tmp3 = Instantiate(shots[0], canons[2].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp3.transform.SetPositionAndRotation(tmp3.transform.position, canons[2].transform.rotation);
-                    tmp3.transform.Rotate(0, 0, 60 + rand3);
+                    Projectile projectile1 = Instantiate(shots[0], canons[0].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile1.transform.SetPositionAndRotation(projectile1.transform.position, canons[0].transform.rotation);
+                    projectile1.transform.Rotate(0, 0, 60 + rand);
+                    Projectile projectile2 = Instantiate(shots[0], canons[1].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile2.transform.SetPositionAndRotation(projectile2.transform.position, canons[1].transform.rotation);
+                    projectile2.transform.Rotate(0, 0, 60 + rand2);
+                    Projectile projectile3 = Instantiate(shots[0], canons[2].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile3.transform.SetPositionAndRotation(projectile3.transform.position, canons[2].transform.rotation);
+                    projectile3.transform.Rotate(0, 0, 60 + rand3);
                 }
                 index++;
                 yield return new WaitForSeconds(timeBetweenShots[0]);
@@ -138,15 +138,15 @@ public class BossLux : MonoBehaviour
                     int rand = Random.Range(0, 60);
                     int rand2 = Random.Range(0, 60);
                     int rand3 = Random.Range(0, 60);
-                    Projectile tmp = Instantiate(shots[0], canons[0].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp.transform.SetPositionAndRotation(tmp.transform.position, canons[0].transform.rotation);
-                    tmp.transform.Rotate(0, 0, 60 + rand);
-                    Projectile tmp2 = Instantiate(shots[0], canons[1].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp2.transform.SetPositionAndRotation(tmp2.transform.position, canons[1].transform.rotation);
-                    tmp2.transform.Rotate(0, 0, 60 + rand2);
-                    Projectile tmp3 = Instantiate(shots[0], canons[2].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp3.transform.SetPositionAndRotation(tmp3.transform.position, canons[2].transform.rotation);
-                    tmp3.transform.Rotate(0, 0, 60 + rand3);
+                    Projectile projectile1 = Instantiate(shots[0], canons[0].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile1.transform.SetPositionAndRotation(projectile1.transform.position, canons[0].transform.rotation);
+                    projectile1.transform.Rotate(0, 0, 60 + rand);
+                    Projectile projectile2 = Instantiate(shots[0], canons[1].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile2.transform.SetPositionAndRotation(projectile2.transform.position, canons[1].transform.rotation);
+                    projectile2.transform.Rotate(0, 0, 60 + rand2);
+                    Projectile projectile3 = Instantiate(shots[0], canons[2].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile3.transform.SetPositionAndRotation(projectile3.transform.position, canons[2].transform.rotation);
+                    projectile3.transform.Rotate(0, 0, 60 + rand3);
                 }
                 index++;
                 yield return new WaitForSeconds(timeBetweenShots[0]);
@@ -171,9 +171,9 @@ public class BossLux : MonoBehaviour
                     // each burst, so the gap moves one way across bursts.
                     if(i != tracker)
                     {
-                        Projectile tmp = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
-                        tmp.transform.SetPositionAndRotation(tmp.transform.position, canons[3].transform.rotation);
-                        tmp.transform.Rotate(0, 0, 45+(i * 5));
+                        Projectile projectile1 = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
+                        projectile1.transform.SetPositionAndRotation(projectile1.transform.position, canons[3].transform.rotation);
+                        projectile1.transform.Rotate(0, 0, 45+(i * 5));
                     }
                     yield return new WaitForEndOfFrame();
                 }
@@ -186,9 +186,9 @@ public class BossLux : MonoBehaviour
                     // the condition can no longer match and no slot is skipped.
                     if(i != (23-tracker) )
                     { 
-                        Projectile tmp2 = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
-                        tmp2.transform.SetPositionAndRotation(tmp2.transform.position, canons[3].transform.rotation);
-                        tmp2.transform.Rotate(0, 0, 137.5f-(i * 5));
+                        Projectile projectile2 = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
+                        projectile2.transform.SetPositionAndRotation(projectile2.transform.position, canons[3].transform.rotation);
+                        projectile2.transform.Rotate(0, 0, 137.5f-(i * 5));
                     }
                     yield return new WaitForEndOfFrame();
                 }
@@ -210,9 +210,9 @@ public class BossLux : MonoBehaviour
                     // half it narrows to one slot.
                     if (i != tracker && i != (tracker+1))
                     {
-                        Projectile tmp = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
-                        tmp.transform.SetPositionAndRotation(tmp.transform.position, canons[3].transform.rotation);
-                        tmp.transform.Rotate(0, 0, 45 + (i * 5));
+                        Projectile projectile1 = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
+                        projectile1.transform.SetPositionAndRotation(projectile1.transform.position, canons[3].transform.rotation);
+                        projectile1.transform.Rotate(0, 0, 45 + (i * 5));
                     }
                     yield return new WaitForEndOfFrame();
                 }
@@ -222,9 +222,9 @@ public class BossLux : MonoBehaviour
                     yield return new WaitForEndOfFrame();
                     if (i != (23 - tracker) && i != (23 - (tracker+1)))
                     {
-                        Projectile tmp2 = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
-                        tmp2.transform.SetPositionAndRotation(tmp2.transform.position, canons[3].transform.rotation);
-                        tmp2.transform.Rotate(0, 0, 137.5f - (i * 5));
+                        Projectile projectile2 = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
+                        projectile2.transform.SetPositionAndRotation(projectile2.transform.position, canons[3].transform.rotation);
+                        projectile2.transform.Rotate(0, 0, 137.5f - (i * 5));
                     }
                     yield return new WaitForEndOfFrame();
                 }
@@ -248,19 +248,19 @@ public class BossLux : MonoBehaviour
                 for (int i = 0; i < 20; i++)
                 {
                     int rand = Random.Range(0, 60);
-                    Projectile tmp = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp.transform.SetPositionAndRotation(tmp.transform.position, canons[3].transform.rotation);
-                    tmp.transform.Rotate(0, 0, 60+rand);
+                    Projectile projectile1 = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile1.transform.SetPositionAndRotation(projectile1.transform.position, canons[3].transform.rotation);
+                    projectile1.transform.Rotate(0, 0, 60+rand);
                 }
-                Enemy tmp2 = Instantiate(summons[0], canons[4].transform.position, Quaternion.Euler(0, 0, 90));
-                tmp2.transform.SetPositionAndRotation(tmp2.transform.position, canons[4].transform.rotation);
+                Enemy enemy1 = Instantiate(summons[0], canons[4].transform.position, Quaternion.Euler(0, 0, 90));
+                enemy1.transform.SetPositionAndRotation(enemy1.transform.position, canons[4].transform.rotation);
                 // The summon takes the canon's rotation and is then turned a further 90 degrees
                 // around z.
-                tmp2.transform.Rotate(0, 0, 90);
+                enemy1.transform.Rotate(0, 0, 90);
 
-                Enemy tmp3 = Instantiate(summons[0], canons[5].transform.position, Quaternion.Euler(0, 0, 90));
-                tmp3.transform.SetPositionAndRotation(tmp3.transform.position, canons[5].transform.rotation);
-                tmp3.transform.Rotate(0, 0, 90);
+                Enemy enemy2 = Instantiate(summons[0], canons[5].transform.position, Quaternion.Euler(0, 0, 90));
+                enemy2.transform.SetPositionAndRotation(enemy2.transform.position, canons[5].transform.rotation);
+                enemy2.transform.Rotate(0, 0, 90);
                 index++;
                 yield return new WaitForSeconds(timeBetweenShots[2]);
             }
@@ -273,24 +273,24 @@ public class BossLux : MonoBehaviour
                 for (int i = 0; i < 10; i++)
                 {
                     int rand = Random.Range(0, 60);
-                    Projectile tmp = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp.transform.SetPositionAndRotation(tmp.transform.position, canons[3].transform.rotation);
-                    tmp.transform.Rotate(0, 0, 60 + rand);
+                    Projectile projectile1 = Instantiate(shots[0], canons[3].transform.position, Quaternion.Euler(0, 0, 90));
+                    projectile1.transform.SetPositionAndRotation(projectile1.transform.position, canons[3].transform.rotation);
+                    projectile1.transform.Rotate(0, 0, 60 + rand);
                 }
                 // Above half health a burst fires only 10 shots and alternates the summon point.
                 // Even bursts spawn at canon 4 and odd bursts at canon 5.
                 if (index % 2 == 0)
                 {
-                    Enemy tmp2 = Instantiate(summons[0], canons[4].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp2.transform.SetPositionAndRotation(tmp2.transform.position, canons[4].transform.rotation);
-                    tmp2.transform.Rotate(0, 0, 90);
+                    Enemy enemy1 = Instantiate(summons[0], canons[4].transform.position, Quaternion.Euler(0, 0, 90));
+                    enemy1.transform.SetPositionAndRotation(enemy1.transform.position, canons[4].transform.rotation);
+                    enemy1.transform.Rotate(0, 0, 90);
                     
                 }
                 else
                 {
-                    Enemy tmp3 = Instantiate(summons[0], canons[5].transform.position, Quaternion.Euler(0, 0, 90));
-                    tmp3.transform.SetPositionAndRotation(tmp3.transform.position, canons[5].transform.rotation);
-                    tmp3.transform.Rotate(0, 0, 90);
+                    Enemy enemy2 = Instantiate(summons[0], canons[5].transform.position, Quaternion.Euler(0, 0, 90));
+                    enemy2.transform.SetPositionAndRotation(enemy2.transform.position, canons[5].transform.rotation);
+                    enemy2.transform.Rotate(0, 0, 90);
                 }
                 index++;
                 yield return new WaitForSeconds(timeBetweenShots[2]);

@@ -254,56 +254,55 @@ public class LevelManager : MonoBehaviour {
         // is 150 or less is reached.
         int realScore = (100+(int)player.GetCurrentChallengeModifier());
         foreach (GameObject i in w.enemies) {
-            WaveInstantiator tmpWaveIn = i.GetComponent<WaveInstantiator>();
-            Enemy tmp = tmpWaveIn.e;
+            Enemy enemy = i.GetComponent<WaveInstantiator>().e;
             // The tier checks run in ascending order and each one overwrites the effect flags, so
             // only the highest tier reached keeps its effect visible.
-            if (realScore >= tmp.level1ScoreNeeded) {
-                tmp.SetLevelOne(true);
-                tmp.levelUpEffects[0].SetActive(true);
-                tmp.levelUpEffects[1].SetActive(false);
-                tmp.levelUpEffects[2].SetActive(false);
+            if (realScore >= enemy.level1ScoreNeeded) {
+                enemy.SetLevelOne(true);
+                enemy.levelUpEffects[0].SetActive(true);
+                enemy.levelUpEffects[1].SetActive(false);
+                enemy.levelUpEffects[2].SetActive(false);
             }
-            if (realScore >= tmp.level2ScoreNeeded) {
-                tmp.SetLevelTwo(true);
-                tmp.levelUpEffects[0].SetActive(false);
-                tmp.levelUpEffects[1].SetActive(true);
-                tmp.levelUpEffects[2].SetActive(false);
+            if (realScore >= enemy.level2ScoreNeeded) {
+                enemy.SetLevelTwo(true);
+                enemy.levelUpEffects[0].SetActive(false);
+                enemy.levelUpEffects[1].SetActive(true);
+                enemy.levelUpEffects[2].SetActive(false);
             }
-            if (realScore >= tmp.level3ScoreNeeded) {
-                tmp.SetLevelThree(true);
-                tmp.levelUpEffects[0].SetActive(false);
-                tmp.levelUpEffects[1].SetActive(false);
-                tmp.levelUpEffects[2].SetActive(true);
+            if (realScore >= enemy.level3ScoreNeeded) {
+                enemy.SetLevelThree(true);
+                enemy.levelUpEffects[0].SetActive(false);
+                enemy.levelUpEffects[1].SetActive(false);
+                enemy.levelUpEffects[2].SetActive(true);
             }
             // Below the first threshold all three tiers are cleared. The prefab's enemy is reused
             // for every spawn, so flags left over from a harder run would otherwise carry over.
-            if (realScore < tmp.level1ScoreNeeded) {
-                tmp.SetLevelOne(false);
-                tmp.SetLevelTwo(false);
-                tmp.SetLevelThree(false);
-                tmp.levelUpEffects[0].SetActive(false);
-                tmp.levelUpEffects[1].SetActive(false);
-                tmp.levelUpEffects[2].SetActive(false);
+            if (realScore < enemy.level1ScoreNeeded) {
+                enemy.SetLevelOne(false);
+                enemy.SetLevelTwo(false);
+                enemy.SetLevelThree(false);
+                enemy.levelUpEffects[0].SetActive(false);
+                enemy.levelUpEffects[1].SetActive(false);
+                enemy.levelUpEffects[2].SetActive(false);
             }
-            if (tmp) {
-                if (tmp.GetLevelThree()) {
-                    tmp.SetLife(tmp.level3Life);
+            if (enemy) {
+                if (enemy.GetLevelThree()) {
+                    enemy.SetLife(enemy.level3Life);
                 }
-                else if (tmp.GetLevelTwo()) {
-                    tmp.SetLife(tmp.level2Life);
+                else if (enemy.GetLevelTwo()) {
+                    enemy.SetLife(enemy.level2Life);
                 }
-                else if (tmp.GetLevelOne()) {
-                    tmp.SetLife(tmp.level1Life);
+                else if (enemy.GetLevelOne()) {
+                    enemy.SetLife(enemy.level1Life);
                 }
                 else {
-                    tmp.SetLife(tmp.baseLife);
+                    enemy.SetLife(enemy.baseLife);
                 }
                 // The tier's life is raised: with a life of 100 and a modifier of 0.5 this gives
                 // 100 + (int)(50 / 1.8) = 127. The cast truncates, so small bonuses round down to 0.
-                tmp.SetLife(tmp.GetLife() + (int)((tmp.GetLife() * modifier) / 1.8));
+                enemy.SetLife(enemy.GetLife() + (int)((enemy.GetLife() * modifier) / 1.8));
                 // With baseScore 10 and a modifier of 0.5 this gives 10 + 5 = 15 points.
-                tmp.SetScore(tmp.baseScore + (int)(tmp.baseScore * modifier));
+                enemy.SetScore(enemy.baseScore + (int)(enemy.baseScore * modifier));
             }
         }
         // The delay is set back to the base value every time, so nothing carries over from an
@@ -572,24 +571,24 @@ public class LevelManager : MonoBehaviour {
         if (innerTimer >= spawnRate)
         {
             Vector3 spawnPos = new Vector3(Random.Range(-4.5f, 4.5f), 6f, 0);
-            Enemy tmp;
+            Enemy enemy;
             // r runs from 1 to 100: values 1–49 (49%) pick enemies[0], 50–84 (35%) pick
             // enemies[1], and 85–100 (16%) pick enemies[2].
             int r = Random.Range(1,101);
             if(r < 50)
             {
-                tmp = enemies[0];
+                enemy = enemies[0];
             }
             else if(r < 85)
             {
-                tmp = enemies[1];
+                enemy = enemies[1];
             }
             else
             {
-                tmp = enemies[2];
+                enemy = enemies[2];
             }
             // A 180° turn about z points the enemy down the screen.
-            Instantiate(tmp, spawnPos, Quaternion.Euler(0, 0, 180));
+            Instantiate(enemy, spawnPos, Quaternion.Euler(0, 0, 180));
             innerTimer = 0;
         }
         else
@@ -768,71 +767,71 @@ public class LevelManager : MonoBehaviour {
         int item4Ind = Random.Range(0, itemPool.Count);
         int item5Ind = Random.Range(0, itemPool.Count);
         if (player.IsRocketLauncherEquipped()) {
-            int tmpInt = -1;
+            int equippedWeaponIndex = -1;
             // If several items match the weapon type, the last one found wins. If none match,
-            // tmpInt stays -1 and no index is ever rerolled.
+            // equippedWeaponIndex stays -1 and no index is ever rerolled.
             foreach (Item i in itemPool) {
                 if (i.GetComponent<RocketLauncher>() != null) {
-                    tmpInt = itemPool.IndexOf(i);
+                    equippedWeaponIndex = itemPool.IndexOf(i);
                 }
             }
-            while (item1Ind == tmpInt || item2Ind == tmpInt || item4Ind == tmpInt || item5Ind == tmpInt) {
-                if (item1Ind == tmpInt) {
+            while (item1Ind == equippedWeaponIndex || item2Ind == equippedWeaponIndex || item4Ind == equippedWeaponIndex || item5Ind == equippedWeaponIndex) {
+                if (item1Ind == equippedWeaponIndex) {
                     item1Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item2Ind == tmpInt) {
+                else if (item2Ind == equippedWeaponIndex) {
                     item2Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item4Ind == tmpInt) {
+                else if (item4Ind == equippedWeaponIndex) {
                     item4Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item5Ind == tmpInt) {
+                else if (item5Ind == equippedWeaponIndex) {
                     item5Ind = Random.Range(0, itemPool.Count);
                 }
 
             }
         }
         else if (player.IsLaserEquipped()) {
-            int tmpInt = -1;
+            int equippedWeaponIndex = -1;
             foreach (Item i in itemPool) {
                 if (i.GetComponent<LaserWeapon>() != null) {
-                    tmpInt = itemPool.IndexOf(i);
+                    equippedWeaponIndex = itemPool.IndexOf(i);
                 }
             }
-            while (item1Ind == tmpInt || item2Ind == tmpInt || item4Ind == tmpInt || item5Ind == tmpInt) {
-                if (item1Ind == tmpInt) {
+            while (item1Ind == equippedWeaponIndex || item2Ind == equippedWeaponIndex || item4Ind == equippedWeaponIndex || item5Ind == equippedWeaponIndex) {
+                if (item1Ind == equippedWeaponIndex) {
                     item1Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item2Ind == tmpInt) {
+                else if (item2Ind == equippedWeaponIndex) {
                     item2Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item4Ind == tmpInt) {
+                else if (item4Ind == equippedWeaponIndex) {
                     item4Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item5Ind == tmpInt) {
+                else if (item5Ind == equippedWeaponIndex) {
                     item5Ind = Random.Range(0, itemPool.Count);
                 }
 
             }
         }
         else if (!player.IsRocketLauncherEquipped() && !player.IsLaserEquipped()) {
-            int tmpInt = -1;
+            int equippedWeaponIndex = -1;
             foreach (Item i in itemPool) {
                 if (i.GetComponent<BulletGun>() != null) {
-                    tmpInt = itemPool.IndexOf(i);
+                    equippedWeaponIndex = itemPool.IndexOf(i);
                 }
             }
-            while ((item1Ind == tmpInt || item2Ind == tmpInt || item4Ind == tmpInt || item5Ind == tmpInt) && !player.IsRocketLauncherEquipped()) {
-                if (item1Ind == tmpInt) {
+            while ((item1Ind == equippedWeaponIndex || item2Ind == equippedWeaponIndex || item4Ind == equippedWeaponIndex || item5Ind == equippedWeaponIndex) && !player.IsRocketLauncherEquipped()) {
+                if (item1Ind == equippedWeaponIndex) {
                     item1Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item2Ind == tmpInt) {
+                else if (item2Ind == equippedWeaponIndex) {
                     item2Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item4Ind == tmpInt) {
+                else if (item4Ind == equippedWeaponIndex) {
                     item4Ind = Random.Range(0, itemPool.Count);
                 }
-                else if (item5Ind == tmpInt) {
+                else if (item5Ind == equippedWeaponIndex) {
                     item5Ind = Random.Range(0, itemPool.Count);
                 }
 
@@ -848,72 +847,72 @@ public class LevelManager : MonoBehaviour {
             item4Ind = Random.Range(0, itemPool.Count);
             item5Ind = Random.Range(0, itemPool.Count);
             if (player.IsRocketLauncherEquipped()) {
-                int tmpInt = -1;
+                int equippedWeaponIndex = -1;
                 foreach (Item i in itemPool) {
                     if (i.GetComponent<RocketLauncher>() != null) {
-                        tmpInt = itemPool.IndexOf(i);
-                        Debug.Log("Rocket is at : " + tmpInt);
+                        equippedWeaponIndex = itemPool.IndexOf(i);
+                        Debug.Log("Rocket is at : " + equippedWeaponIndex);
                     }
                 }
-                while (item1Ind == tmpInt || item2Ind == tmpInt || item4Ind == tmpInt || item5Ind == tmpInt) {
-                    if (item1Ind == tmpInt) {
+                while (item1Ind == equippedWeaponIndex || item2Ind == equippedWeaponIndex || item4Ind == equippedWeaponIndex || item5Ind == equippedWeaponIndex) {
+                    if (item1Ind == equippedWeaponIndex) {
                         item1Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item2Ind == tmpInt) {
+                    else if (item2Ind == equippedWeaponIndex) {
                         item2Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item4Ind == tmpInt) {
+                    else if (item4Ind == equippedWeaponIndex) {
                         item4Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item5Ind == tmpInt) {
+                    else if (item5Ind == equippedWeaponIndex) {
                         item5Ind = Random.Range(0, itemPool.Count);
                     }
 
                 }
             }
             else if (player.IsLaserEquipped()) {
-                int tmpInt = -1;
+                int equippedWeaponIndex = -1;
                 foreach (Item i in itemPool) {
                     if (i.GetComponent<LaserWeapon>() != null) {
-                        tmpInt = itemPool.IndexOf(i);
-                        Debug.Log("Laser is at : " + tmpInt);
+                        equippedWeaponIndex = itemPool.IndexOf(i);
+                        Debug.Log("Laser is at : " + equippedWeaponIndex);
                     }
                 }
-                while (item1Ind == tmpInt || item2Ind == tmpInt || item4Ind == tmpInt || item5Ind == tmpInt) {
-                    if (item1Ind == tmpInt) {
+                while (item1Ind == equippedWeaponIndex || item2Ind == equippedWeaponIndex || item4Ind == equippedWeaponIndex || item5Ind == equippedWeaponIndex) {
+                    if (item1Ind == equippedWeaponIndex) {
                         item1Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item2Ind == tmpInt) {
+                    else if (item2Ind == equippedWeaponIndex) {
                         item2Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item4Ind == tmpInt) {
+                    else if (item4Ind == equippedWeaponIndex) {
                         item4Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item5Ind == tmpInt) {
+                    else if (item5Ind == equippedWeaponIndex) {
                         item5Ind = Random.Range(0, itemPool.Count);
                     }
 
                 }
             }
             else if (!player.IsRocketLauncherEquipped() && !player.IsLaserEquipped()) {
-                int tmpInt = -1;
+                int equippedWeaponIndex = -1;
                 foreach (Item i in itemPool) {
                     if (i.GetComponent<BulletGun>() != null) {
-                        tmpInt = itemPool.IndexOf(i);
-                        Debug.Log("Bullet is at : " + tmpInt);
+                        equippedWeaponIndex = itemPool.IndexOf(i);
+                        Debug.Log("Bullet is at : " + equippedWeaponIndex);
                     }
                 }
-                while ((item1Ind == tmpInt || item2Ind == tmpInt || item4Ind == tmpInt || item5Ind == tmpInt) && !player.IsRocketLauncherEquipped()) {
-                    if (item1Ind == tmpInt) {
+                while ((item1Ind == equippedWeaponIndex || item2Ind == equippedWeaponIndex || item4Ind == equippedWeaponIndex || item5Ind == equippedWeaponIndex) && !player.IsRocketLauncherEquipped()) {
+                    if (item1Ind == equippedWeaponIndex) {
                         item1Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item2Ind == tmpInt) {
+                    else if (item2Ind == equippedWeaponIndex) {
                         item2Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item4Ind == tmpInt) {
+                    else if (item4Ind == equippedWeaponIndex) {
                         item4Ind = Random.Range(0, itemPool.Count);
                     }
-                    else if (item5Ind == tmpInt) {
+                    else if (item5Ind == equippedWeaponIndex) {
                         item5Ind = Random.Range(0, itemPool.Count);
                     }
 

@@ -1379,8 +1379,8 @@ public class UIManager : MonoBehaviour {
 	public IEnumerator AnimateText(string sentence)
 	{
 		int letterIndex = 0;
-		// shownText is a field, so starting a second AnimateText while one runs lets both append to the
-		// same string.
+		// shownText is a field, so starting a second AnimateText while one runs lets both append to
+		// the same string.
 		shownText = string.Empty;
 		pnjFrame.SetActive(true);
 		pnjtext.text = string.Empty;
